@@ -1,0 +1,25 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace PrisaNix.NET {
+
+public class SWIGTYPE_p_LIMENV {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_LIMENV(IntPtr cPtr, bool futureUse) {
+    // HandleRef ties this wrapper to the pointer, so the wrapper stays reachable until a native
+    // call using it returns.
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_LIMENV() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_LIMENV obj) {
+    // A null wrapper passes IntPtr.Zero to native code.
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+}
