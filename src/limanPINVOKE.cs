@@ -19,20 +19,20 @@ public class limanPINVOKE {
 
   /// <summary>
   /// The free and delete pairs differ only in the native pointer type the public wrapper passes in.
-  /// This layer treats both as an opaque IntPtr, so the compiler cannot catch a handle passed to
+  /// This layer treats both as an opaque HandleRef, so the compiler cannot catch a handle passed to
   /// the wrong one.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_free_lic")]
-  public static extern int lim_free_lic(IntPtr jarg1);
+  public static extern int lim_free_lic(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_delete_lic")]
-  public static extern int lim_delete_lic(IntPtr jarg1);
+  public static extern int lim_delete_lic(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_free_env")]
-  public static extern int lim_free_env(IntPtr jarg1);
+  public static extern int lim_free_env(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_delete_env")]
-  public static extern int lim_delete_env(IntPtr jarg1);
+  public static extern int lim_delete_env(HandleRef jarg1);
 
   /// <summary>
   /// Fifteen positional arguments whose order must match the native signature exactly. Swapping two
@@ -40,43 +40,43 @@ public class limanPINVOKE {
   /// mirrored in liman.lim_load_lic.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_load_lic")]
-  public static extern int lim_load_lic(IntPtr jarg1, string jarg2, int jarg3, int jarg4, int jarg5, int jarg6, int jarg7, int jarg8, int jarg9, string jarg10, string jarg11, string jarg12, string jarg13, string jarg14, int jarg15);
+  public static extern int lim_load_lic(HandleRef jarg1, string jarg2, int jarg3, int jarg4, int jarg5, int jarg6, int jarg7, int jarg8, int jarg9, string jarg10, string jarg11, string jarg12, string jarg13, string jarg14, int jarg15);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_set_licreq")]
-  public static extern int lim_set_licreq(IntPtr jarg1, int jarg2, string jarg3, int jarg4, int jarg5, int jarg6, int jarg7);
+  public static extern int lim_set_licreq(HandleRef jarg1, int jarg2, string jarg3, int jarg4, int jarg5, int jarg6, int jarg7);
 
   /// <summary>
   /// Like lim_create_env, a null handle means failure and the out int holds the reason. The out
   /// value is written by the native side regardless of success.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_create_lic_fromfile")]
-  public static extern IntPtr lim_create_lic_fromfile(IntPtr jarg1, string jarg2, out int jarg3);
+  public static extern IntPtr lim_create_lic_fromfile(HandleRef jarg1, string jarg2, out int jarg3);
 
   /// <summary>
   /// The key is passed as a StringBuilder, so it is marshaled in and out. The native side can see,
   /// and may write, up to the builder's Capacity.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_create_lic_fromkey")]
-  public static extern IntPtr lim_create_lic_fromkey(IntPtr jarg1, System.Text.StringBuilder jarg2, out int jarg3);
+  public static extern IntPtr lim_create_lic_fromkey(HandleRef jarg1, System.Text.StringBuilder jarg2, out int jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_create_lic")]
-  public static extern IntPtr lim_create_lic(IntPtr jarg1, out int jarg2);
+  public static extern IntPtr lim_create_lic(HandleRef jarg1, out int jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_write_lickey")]
-  public static extern int lim_write_lickey(IntPtr jarg1, string jarg2);
+  public static extern int lim_write_lickey(HandleRef jarg1, string jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_write_lickey_carr")]
-  public static extern int lim_write_lickey_carr(IntPtr jarg1, string jarg2);
+  public static extern int lim_write_lickey_carr(HandleRef jarg1, string jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_write_secretmsg")]
-  public static extern int lim_write_secretmsg(IntPtr jarg1, string jarg2, string jarg3);
+  public static extern int lim_write_secretmsg(HandleRef jarg1, string jarg2, string jarg3);
 
   /// <summary>
   /// A string return makes the marshaler take ownership of the native char pointer and release it
   /// with CoTaskMemFree. That is only sound if the native side returns memory allocated that way.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_get_lickey")]
-  public static extern string lim_get_lickey(IntPtr jarg1);
+  public static extern string lim_get_lickey(HandleRef jarg1);
 
   /// <summary>
   /// The StringBuilder is the output buffer, and its Capacity bounds what the native call may
@@ -90,17 +90,17 @@ public class limanPINVOKE {
   /// Only the byte count comes back, through the out int.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_exd_bstream")]
-  public static extern int lim_exd_bstream(IntPtr jarg1, string jarg2, int jarg3, string jarg4, out int jarg5, int jarg6);
+  public static extern int lim_exd_bstream(HandleRef jarg1, string jarg2, int jarg3, string jarg4, out int jarg5, int jarg6);
 
   /// <summary>
   /// Three output buffers filled in one call. Each StringBuilder needs enough Capacity for its key
   /// component at the environment's key size.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_get_keypair")]
-  public static extern int lim_get_keypair(IntPtr jarg1, System.Text.StringBuilder jarg2, System.Text.StringBuilder jarg3, System.Text.StringBuilder jarg4);
+  public static extern int lim_get_keypair(HandleRef jarg1, System.Text.StringBuilder jarg2, System.Text.StringBuilder jarg3, System.Text.StringBuilder jarg4);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_new_keypair")]
-  public static extern int lim_new_keypair(IntPtr jarg1, int jarg2);
+  public static extern int lim_new_keypair(HandleRef jarg1, int jarg2);
 
   /// <summary>
   /// Takes no environment handle, unlike lim_new_keypair; it works from the size, seed and product
@@ -113,54 +113,54 @@ public class limanPINVOKE {
   public static extern int lim_gen_keypair_ecp(int jarg1, int jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_write_keypair")]
-  public static extern int lim_write_keypair(IntPtr jarg1, string jarg2, string jarg3);
+  public static extern int lim_write_keypair(HandleRef jarg1, string jarg2, string jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_write_keypair_carr")]
-  public static extern int lim_write_keypair_carr(IntPtr jarg1, string jarg2, string jarg3);
+  public static extern int lim_write_keypair_carr(HandleRef jarg1, string jarg2, string jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_read_public_key")]
-  public static extern int lim_read_public_key(IntPtr jarg1, string jarg2);
+  public static extern int lim_read_public_key(HandleRef jarg1, string jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_read_private_key")]
-  public static extern int lim_read_private_key(IntPtr jarg1, string jarg2);
+  public static extern int lim_read_private_key(HandleRef jarg1, string jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_hash_file")]
   public static extern int lim_hash_file(string jarg1, string jarg2, int jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_load_public_key")]
-  public static extern int lim_load_public_key(IntPtr jarg1, string jarg2);
+  public static extern int lim_load_public_key(HandleRef jarg1, string jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_load_private_key")]
-  public static extern int lim_load_private_key(IntPtr jarg1, string jarg2, string jarg3);
+  public static extern int lim_load_private_key(HandleRef jarg1, string jarg2, string jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_set_rsa_dir")]
-  public static extern int lim_set_rsa_dir(IntPtr jarg1, int jarg2);
+  public static extern int lim_set_rsa_dir(HandleRef jarg1, int jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_parse_keypair")]
-  public static extern int lim_parse_keypair(IntPtr jarg1);
+  public static extern int lim_parse_keypair(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_keys_loaded")]
-  public static extern int lim_keys_loaded(IntPtr jarg1);
+  public static extern int lim_keys_loaded(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_copy_lic2str")]
-  public static extern int lim_copy_lic2str(IntPtr jarg1, System.Text.StringBuilder jarg2);
+  public static extern int lim_copy_lic2str(HandleRef jarg1, System.Text.StringBuilder jarg2);
 
   /// <summary>
   /// The argument order here is source string first, then license handle, the reverse of
   /// lim_copy_lic2str.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_copy_str2lic")]
-  public static extern int lim_copy_str2lic(string jarg1, IntPtr jarg2);
+  public static extern int lim_copy_str2lic(string jarg1, HandleRef jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_print_lic")]
-  public static extern int lim_print_lic(IntPtr jarg1, System.Text.StringBuilder jarg2);
+  public static extern int lim_print_lic(HandleRef jarg1, System.Text.StringBuilder jarg2);
 
   /// <summary>
   /// Receives a raw byte pointer rather than a managed array, so the caller must keep that memory
   /// alive and at least the given byte count long for the call.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_base16")]
-  public static extern string lim_base16(IntPtr jarg1, int jarg2);
+  public static extern string lim_base16(HandleRef jarg1, int jarg2);
 
   /// <summary>
   /// Fills the caller's StringBuilder with the host id; the int selects which identifiers are
@@ -189,13 +189,13 @@ public class limanPINVOKE {
   public static extern string lim_canonical_uuid(string jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_gen_rkey")]
-  public static extern int lim_gen_rkey(IntPtr jarg1, int jarg2, int jarg3, int jarg4, System.Text.StringBuilder jarg5);
+  public static extern int lim_gen_rkey(HandleRef jarg1, int jarg2, int jarg3, int jarg4, System.Text.StringBuilder jarg5);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_gen_uuid")]
-  public static extern int lim_gen_uuid(IntPtr jarg1, int jarg2, System.Text.StringBuilder jarg3);
+  public static extern int lim_gen_uuid(HandleRef jarg1, int jarg2, System.Text.StringBuilder jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_gen_product_id")]
-  public static extern int lim_gen_product_id(IntPtr jarg1, int jarg2, System.Text.StringBuilder jarg3);
+  public static extern int lim_gen_product_id(HandleRef jarg1, int jarg2, System.Text.StringBuilder jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_get_hash16")]
   public static extern int lim_get_hash16(string jarg1, int jarg2, System.Text.StringBuilder jarg3);
@@ -210,7 +210,7 @@ public class limanPINVOKE {
   public static extern int lim_get_sha(string jarg1, int jarg2, string jarg3, int jarg4);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_get_licsha")]
-  public static extern int lim_get_licsha(IntPtr jarg1, string jarg2);
+  public static extern int lim_get_licsha(HandleRef jarg1, string jarg2);
 
   /// <summary>
   /// Four out ints and one StringBuilder; the build text is bounded by the builder's Capacity.
@@ -226,70 +226,70 @@ public class limanPINVOKE {
   /// effect is seen only through later error queries.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_set_lasterr")]
-  public static extern void lim_set_lasterr(IntPtr jarg1, int jarg2);
+  public static extern void lim_set_lasterr(HandleRef jarg1, int jarg2);
 
   /// <summary>
   /// These error text accessors return strings, so the same CoTaskMemFree ownership rule as
   /// lim_get_lickey applies to each of them.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_errctx")]
-  public static extern string lim_errctx(IntPtr jarg1);
+  public static extern string lim_errctx(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_errmacro")]
-  public static extern string lim_errmacro(IntPtr jarg1, int jarg2);
+  public static extern string lim_errmacro(HandleRef jarg1, int jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_errmsg")]
-  public static extern string lim_errmsg(IntPtr jarg1, int jarg2);
+  public static extern string lim_errmsg(HandleRef jarg1, int jarg2);
 
   /// <summary>
   /// The buffer variant of lim_errmsg. The caller owns the memory, so size the builder from
   /// LIMPAR_MAX_LENGTH_ERROR_MESSAGE.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_get_errmsg")]
-  public static extern int lim_get_errmsg(IntPtr jarg1, int jarg2, System.Text.StringBuilder jarg3);
+  public static extern int lim_get_errmsg(HandleRef jarg1, int jarg2, System.Text.StringBuilder jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_platform_id")]
-  public static extern int lim_platform_id(IntPtr jarg1);
+  public static extern int lim_platform_id(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_product_id")]
-  public static extern string lim_product_id(IntPtr jarg1);
+  public static extern string lim_product_id(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_days_to_expiry")]
-  public static extern int lim_days_to_expiry(IntPtr jarg1);
+  public static extern int lim_days_to_expiry(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_major_version")]
-  public static extern int lim_major_version(IntPtr jarg1);
+  public static extern int lim_major_version(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_minor_version")]
-  public static extern int lim_minor_version(IntPtr jarg1);
+  public static extern int lim_minor_version(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_type_id")]
-  public static extern int lim_type_id(IntPtr jarg1);
+  public static extern int lim_type_id(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_size_id")]
-  public static extern int lim_size_id(IntPtr jarg1);
+  public static extern int lim_size_id(HandleRef jarg1);
 
   /// <summary>
   /// Takes a slot index and a bit mask. The slot must be below LIMPAR_NUM_FEATURE_SLOTS, and the
   /// mask is built from the LIMOPT_FEATURE_* values.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_has_feature")]
-  public static extern int lim_has_feature(IntPtr jarg1, int jarg2, int jarg3);
+  public static extern int lim_has_feature(HandleRef jarg1, int jarg2, int jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_lic_id")]
-  public static extern string lim_lic_id(IntPtr jarg1);
+  public static extern string lim_lic_id(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_is_verified")]
-  public static extern int lim_is_verified(IntPtr jarg1);
+  public static extern int lim_is_verified(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_assert_valid")]
-  public static extern int lim_assert_valid(IntPtr jarg1);
+  public static extern int lim_assert_valid(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_sign_lic")]
-  public static extern int lim_sign_lic(IntPtr jarg1);
+  public static extern int lim_sign_lic(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_veri_lic")]
-  public static extern int lim_veri_lic(IntPtr jarg1);
+  public static extern int lim_veri_lic(HandleRef jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_st_encode")]
   public static extern int lim_st_encode(string jarg1, string jarg2, string jarg3);
@@ -306,10 +306,10 @@ public class limanPINVOKE {
   /// plain string and is marshaled in only.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_b64_decode")]
-  public static extern void lim_b64_decode(string jarg1, int jarg2, string jarg3, IntPtr jarg4);
+  public static extern void lim_b64_decode(string jarg1, int jarg2, string jarg3, HandleRef jarg4);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_b64_encode")]
-  public static extern void lim_b64_encode(string jarg1, int jarg2, string jarg3, IntPtr jarg4);
+  public static extern void lim_b64_encode(string jarg1, int jarg2, string jarg3, HandleRef jarg4);
 
   /// <summary>
   /// Each *_get export returns one native constant. These exist so the managed side never

@@ -1,0 +1,339 @@
+/*
+ * Stand-in for the native limanLib, which cannot be had. Written from the calls of the .NET
+ * binding (src/limanPINVOKE.cs): it exports each CSharp_* entry point that the binding names and
+ * does the work with Debian's libcrypto (big numbers, SHA, elliptic curves, base64, random bytes).
+ * Build: make (see Makefile), which gives liblimanLib.so.
+ */
+#define _GNU_SOURCE
+#include <ctype.h>
+#include <dirent.h>
+#include <errno.h>
+#include <limits.h>
+#include <pwd.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <sys/stat.h>
+#include <time.h>
+#include <unistd.h>
+#include <openssl/bn.h>
+#include <openssl/ec.h>
+#include <openssl/evp.h>
+#include <openssl/obj_mac.h>
+#include <openssl/rand.h>
+
+/* ---- Constants: each has a CSharp_<name>_get export. ---- */
+
+#define LIM_CONSTANTS(X) \
+  X(LIMVER_MAJOR, 1) X(LIMVER_MINOR, 0) X(LIMVER_RELEASE, 0) X(LIMVER_REVISION, 0) \
+  X(LIMPAR_NONE, 0) X(LIMPAR_DEFAULT, -1) X(LIMPAR_ENCRYPT, 1) X(LIMPAR_DECRYPT, 2) \
+  X(LIMPAR_PUBKEY, 1) X(LIMPAR_PRIVKEY, 2) \
+  X(LIMPAR_CPUID, 0x1) X(LIMPAR_DISKID, 0x2) X(LIMPAR_HOSTNAME, 0x4) X(LIMPAR_USERID, 0x8) \
+  X(LIMPAR_DMI, 0x10) X(LIMPAR_MACID, 0x20) X(LIMPAR_MACID_2, 0x40) X(LIMPAR_MACID_3, 0x80) \
+  X(LIMPAR_MACID_4, 0x100) \
+  X(LIMPAR_MAX_PATH, 4096) X(LIMPAR_MAX_CHARS_PER_LINE, 80) X(LIMPAR_MAX_LIC_STRING_LEN, 4096) \
+  X(LIMPAR_NUMBER_OF_ERROR_CODES, 50) X(LIMPAR_MAX_LENGTH_ERROR_MESSAGE, 256) \
+  X(LIMPAR_NUM_FEATURE_SLOTS, 4) X(LIMPAR_MAX_LEN_PRODUCTID, 32) X(LIMPAR_MAX_LEN_UUID, 36) \
+  X(LIMPAR_MAX_LEN_SERIAL, 32) X(LIMPAR_MAX_LEN_HOSTID, 64) X(LIMPAR_MAX_LEN_USERID, 32) \
+  X(LIMPAR_MAX_LEN_LICID, 36) X(LIM_OK, 0) \
+  X(LIMPAR_PLATFORM, 0) X(LIMPAR_CODE, 1) X(LIMPAR_MAJORVER, 2) X(LIMPAR_MINORVER, 3) \
+  X(LIMPAR_SIZE, 4) X(LIMPAR_TYPE, 5) X(LIMPAR_SEATS, 6) X(LIMPAR_EXPIRY, 7) X(LIMPAR_RESERVED, 8) \
+  X(LIMPAR_FEATURE0, 9) X(LIMPAR_FEATURE1, 10) X(LIMPAR_FEATURE2, 11) X(LIMPAR_FEATURE3, 12) \
+  X(LIMPAR_SERIAL, 13) X(LIMPAR_USERINFO, 14) X(LIMPAR_HOSTID, 15) \
+  X(LIMPROD_MAJOR_VER, 99) X(LIMPROD_MINOR_VER, 99) \
+  X(LIMPLAT_WIN32X86, 1) X(LIMPLAT_LNX32X86, 2) X(LIMPLAT_OSX32X86, 3) X(LIMPLAT_SOL32X86, 4) \
+  X(LIMPLAT_SSPARC32, 5) X(LIMPLAT_WIN64X86, 6) X(LIMPLAT_LNX64X86, 7) X(LIMPLAT_OSX64X86, 8) \
+  X(LIMPLAT_SOL64X86, 9) X(LIMPLAT_SSPARC64, 10) X(LIMPLAT_MINGW32, 11) X(LIMPLAT_MINGW64, 12) \
+  X(LIMSIZE_DEMO, 1) X(LIMSIZE_STANDARD, 2) X(LIMSIZE_EXTENDED, 3) \
+  X(LIMTYPE_EDUCATIONAL, 1) X(LIMTYPE_COMMERCIAL, 2) X(LIMTYPE_DEVELOPMENT, 3) \
+  X(LIMOPT_FEATURE_0, 1 << 0) X(LIMOPT_FEATURE_1, 1 << 1) X(LIMOPT_FEATURE_2, 1 << 2) \
+  X(LIMOPT_FEATURE_3, 1 << 3) X(LIMOPT_FEATURE_4, 1 << 4) X(LIMOPT_FEATURE_5, 1 << 5) \
+  X(LIMOPT_FEATURE_6, 1 << 6) X(LIMOPT_FEATURE_7, 1 << 7)
+
+/* The error codes, 101 on in this order, each with its sentence. */
+#define LIM_ERRORS(X) \
+  X(LIMERR_MEMORY, "Out of memory.") \
+  X(LIMERR_FILE_NOT_FOUND, "The file was not found.") \
+  X(LIMERR_INVALID_NULL, "A required argument is null.") \
+  X(LIMERR_INVALID_LICENSE, "The license is not valid.") \
+  X(LIMERR_ENVAR_NOT_FOUND, "The environment variable was not found.") \
+  X(LIMERR_LICENSE_EXPIRED, "The license has expired.") \
+  X(LIMERR_LICENSE_NOT_LOADED, "No license has been loaded.") \
+  X(LIMERR_INVALID_DOMAIN, "The license size or type does not cover this use.") \
+  X(LIMERR_INVALID_PRODUCT_CODE, "The license is for another product.") \
+  X(LIMERR_INVALID_USER, "The license is for another user.") \
+  X(LIMERR_INVALID_PRODUCT_VERSION, "The license is for another product version.") \
+  X(LIMERR_INVALID_PLATFORM, "The license is for another platform.") \
+  X(LIMERR_INVALID_ENVAR, "The environment variable is not valid.") \
+  X(LIMERR_INVALID_ENV, "The environment is not valid.") \
+  X(LIMERR_INVALID_INPUT, "The input is not valid.") \
+  X(LIMERR_UNABLE_TO_OPEN_FILE, "The file could not be opened.") \
+  X(LIMERR_INVALID_LICENSE_FILE_NAME, "The license file name is not valid.") \
+  X(LIMERR_OPERATION_FAILED, "The operation failed.") \
+  X(LIMERR_PRIVKEY_FILE_NOT_FOUND, "The private key file was not found.") \
+  X(LIMERR_PUBKEY_FILE_NOT_FOUND, "The public key file was not found.") \
+  X(LIMERR_NOT_SUPPORTED, "This is not supported.") \
+  X(LIMERR_INVALID_KEYLEN, "The key length is not valid.") \
+  X(LIMERR_NOT_AVAILABLE, "This is not available on this host.") \
+  X(LIMERR_INVALID_KEY, "The key is not valid.") \
+  X(LIMERR_SHORT_KEY, "The key is too short for the hash size.") \
+  X(LIMERR_BAD_ERRORCODE, "The error code is unknown.") \
+  X(LIMERR_INTERNAL, "An internal error occurred.") \
+  X(LIMERR_ENV_NOT_READY, "The environment is not ready.") \
+  X(LIMERR_ALREADY_LOADED, "It is already loaded.") \
+  X(LIMERR_SYSTEM, "A system call failed.") \
+  X(LIMERR_CLOCK_SETBACK, "The system clock has been set back.") \
+  X(LIMERR_INVALID_HOST, "The license is for another host.") \
+  X(LIMERR_KEYS_NOT_LOADED, "No keys are loaded.") \
+  X(LIMERR_PRIVKEY_FILE_EXISTS, "The private key file already exists.") \
+  X(LIMERR_PUBKEY_FILE_EXISTS, "The public key file already exists.") \
+  X(LIMERR_KEYSIZE_MISMATCH_ENV, "The key size differs from the environment's.") \
+  X(LIMERR_RANGE_TYPE_CODE, "The license type code is out of range.") \
+  X(LIMERR_RANGE_PRODUCT_CODE, "The product code is out of range.") \
+  X(LIMERR_RANGE_MAJOR_VERSION, "The major version is out of range.") \
+  X(LIMERR_RANGE_MINOR_VERSION, "The minor version is out of range.") \
+  X(LIMERR_RANGE_SIZE_CODE, "The license size code is out of range.") \
+  X(LIMERR_RANGE_PLATFORM_CODE, "The platform code is out of range.") \
+  X(LIMERR_INVALID_HOSTMASK, "The host id mask is not valid.") \
+  X(LIMERR_BUFFER_TOO_LONG, "The text is too long for its field.") \
+  X(LIMERR_MKDIR_FAILED, "The directory could not be made.") \
+  X(LIMERR_PRIVKEY_NOT_LOADED, "No private key is loaded.") \
+  X(LIMERR_PUBKEY_NOT_LOADED, "No public key is loaded.") \
+  X(LIMERR_FILE_TOO_SMALL, "The file is too small.") \
+  X(LIMERR_FILE_IO, "Reading or writing the file failed.") \
+  X(LIMERR_INPUT_TOO_BIG, "The input is too big.")
+
+#define LIM_CONST_ENUM(name, value) name = value,
+#define LIM_ERR_ENUM(name, text) name,
+enum { LIM_CONSTANTS(LIM_CONST_ENUM) LIMERR_FIRST_CARD = 100, LIM_ERRORS(LIM_ERR_ENUM) LIMERR_LAST_CARD };
+
+#define LIM_GETTER(name, value) int CSharp_##name##_get(void) { return name; }
+#define LIM_ERR_GETTER(name, text) LIM_GETTER(name, 0)
+LIM_CONSTANTS(LIM_GETTER)
+LIM_GETTER(LIMERR_FIRST_CARD, 0)
+LIM_ERRORS(LIM_ERR_GETTER)
+LIM_GETTER(LIMERR_LAST_CARD, 0)
+
+#define LIM_ERR_NAME(name, text) #name,
+#define LIM_ERR_TEXT(name, text) text,
+static const char *aszErrName[] = { LIM_ERRORS(LIM_ERR_NAME) };
+static const char *aszErrText[] = { LIM_ERRORS(LIM_ERR_TEXT) };
+
+#define LIM_RSA_E 65537
+#define LIM_MAX_SIG_HEX 1024
+#define LIM_STR(sz) ((sz) ? (sz) : "")
+
+/* ---- Environments and licenses ---- */
+
+typedef struct LIMENV {
+  int nKeySize, nHashSize, nRsaDir, nLastErr;
+  char szCall[64], szFile[LIMPAR_MAX_PATH + 1];
+  BIGNUM *pP, *pQ, *pN, *pD, *pE;
+} LIMENV;
+
+/* What a license is for, and what a running product asks for. */
+typedef struct LIMPROD {
+  char szProduct[LIMPAR_MAX_LEN_PRODUCTID + 1];
+  int nPlatform, nMajor, nMinor, nSize, nType;
+} LIMPROD;
+
+typedef struct LIMLIC {
+  LIMENV *pEnv;
+  int bLoaded, bVerified, bRequest;
+  LIMPROD prod, req;
+  int nUsers, nExpiry, nHostMask;
+  char szFeatures[9], szSerial[LIMPAR_MAX_LEN_SERIAL + 1], szUUID[LIMPAR_MAX_LEN_UUID + 1];
+  char szHost[LIMPAR_MAX_LEN_HOSTID + 1], szUserId[LIMPAR_MAX_LEN_USERID + 1];
+  char szSig[LIM_MAX_SIG_HEX + 1];
+} LIMLIC;
+
+/* Records a call's status, with its name less "CSharp_" and its file, as the environment's last
+ * error, and returns it. The error readers (lim_errctx and the three text calls) record nothing. */
+static int lim_status(LIMENV *pEnv, const char *szFunc, const char *szFile, int nErr) {
+  if (pEnv) {
+    pEnv->nLastErr = nErr;
+    snprintf(pEnv->szCall, sizeof pEnv->szCall, "%s", szFunc + strlen("CSharp_"));
+    snprintf(pEnv->szFile, sizeof pEnv->szFile, "%s", LIM_STR(szFile));
+  }
+  return nErr;
+}
+
+#define LIM_RETURN(pEnv, szFile, nErr) return lim_status(pEnv, __func__, szFile, nErr)
+#define LIM_LIC_ENV(pLic) ((pLic) ? (pLic)->pEnv : NULL)
+
+static const EVP_MD *lim_md(int nBits) {
+  switch (nBits) {
+    case 160: return EVP_sha1();
+    case 224: return EVP_sha224();
+    case 256: return EVP_sha256();
+    case 384: return EVP_sha384();
+    case 512: return EVP_sha512();
+  }
+  return NULL;
+}
+
+/* Uppercase hex of nBytes into szHex. */
+static void lim_hex(const unsigned char *pach, int nBytes, char *szHex) {
+  int i;
+  for (i = 0; i < nBytes; i++) sprintf(szHex + 2 * i, "%02X", pach[i]);
+  szHex[2 * nBytes] = 0;
+}
+
+/* The first nChars (0: all) of the uppercase hex SHA-nBits of nBytes. */
+static void lim_sha_hex(const void *p, size_t nBytes, int nBits, char *szHex, int nChars) {
+  unsigned char achDigest[EVP_MAX_MD_SIZE];
+  unsigned int nLen;
+  EVP_Digest(p, nBytes, achDigest, &nLen, lim_md(nBits), NULL);
+  lim_hex(achDigest, nLen, szHex);
+  if (nChars) szHex[nChars] = 0;
+}
+
+/* Fills pach with nBytes drawn from the tag and seed alone: SHA-256 of both and a counter. */
+static void lim_seed_bytes(const char *szTag, int nSeed, unsigned char *pach, int nBytes) {
+  unsigned char achBlock[32];
+  char szIn[128];
+  unsigned int nCounter;
+  for (nCounter = 0; nBytes > 0; nCounter++, pach += 32, nBytes -= 32) {
+    int nIn = snprintf(szIn, sizeof szIn, "%s:%d:%u", szTag, nSeed, nCounter);
+    EVP_Digest(szIn, nIn, achBlock, NULL, EVP_sha256(), NULL);
+    memcpy(pach, achBlock, nBytes < 32 ? nBytes : 32);
+  }
+}
+
+/* A file's bytes, NUL-terminated, or NULL where it cannot be read. */
+static char *lim_read_file(const char *szFile, long *pnLen) {
+  FILE *pFile = fopen(szFile, "rb");
+  char *pach = NULL;
+  long nLen;
+  if (!pFile) return NULL;
+  if (fseek(pFile, 0, SEEK_END) == 0 && (nLen = ftell(pFile)) >= 0 && fseek(pFile, 0, SEEK_SET) == 0
+      && (pach = malloc(nLen + 1)) && fread(pach, 1, nLen, pFile) == (size_t)nLen) {
+    pach[nLen] = 0;
+    if (pnLen) *pnLen = nLen;
+  } else {
+    free(pach);
+    pach = NULL;
+  }
+  fclose(pFile);
+  return pach;
+}
+
+/* Writes text to a file, or, with an array name, one C declaration of a char array holding it. */
+static int lim_write_text(const char *szFile, const char *szArray, const char *szText) {
+  FILE *pFile = fopen(szFile, "w");
+  int bOk;
+  if (!pFile) return LIMERR_UNABLE_TO_OPEN_FILE;
+  if (!szArray) {
+    fputs(szText, pFile);
+  } else {
+    fprintf(pFile, "const char %s[] = \"", szArray);
+    for (; *szText; szText++) {
+      if (*szText == '\n') fputs("\\n", pFile);
+      else fprintf(pFile, *szText == '"' || *szText == '\\' ? "\\%c" : "%c", *szText);
+    }
+    fputs("\";\n", pFile);
+  }
+  bOk = !ferror(pFile);
+  return fclose(pFile) == 0 && bOk ? LIM_OK : LIMERR_FILE_IO;
+}
+
+static int lim_valid_keysize(int nKeySize) {
+  return nKeySize >= 512 && nKeySize <= 4096 && nKeySize % 256 == 0;
+}
+
+LIMENV *CSharp_lim_create_env(int nKeySize, int nHashSize, int *pnErr) {
+  LIMENV *pEnv;
+  if (nKeySize == LIMPAR_DEFAULT) nKeySize = 1024;
+  if (nHashSize == LIMPAR_DEFAULT) nHashSize = 256;
+  *pnErr = !lim_valid_keysize(nKeySize) ? LIMERR_INVALID_KEYLEN : !lim_md(nHashSize) ? LIMERR_INVALID_INPUT
+    : nHashSize + 16 > nKeySize ? LIMERR_SHORT_KEY : LIM_OK;
+  if (*pnErr != LIM_OK) return NULL;
+  if (!(pEnv = calloc(1, sizeof *pEnv)) || !(pEnv->pE = BN_new()) || !BN_set_word(pEnv->pE, LIM_RSA_E)) {
+    if (pEnv) free(pEnv);
+    *pnErr = LIMERR_MEMORY;
+    return NULL;
+  }
+  pEnv->nKeySize = nKeySize;
+  pEnv->nHashSize = nHashSize;
+  pEnv->nRsaDir = LIMPAR_PUBKEY;
+  lim_status(pEnv, __func__, NULL, LIM_OK);
+  return pEnv;
+}
+
+int CSharp_lim_delete_env(LIMENV *pEnv) {
+  if (!pEnv) return LIMERR_INVALID_NULL;
+  BN_clear_free(pEnv->pP);
+  BN_clear_free(pEnv->pQ);
+  BN_clear_free(pEnv->pD);
+  BN_free(pEnv->pN);
+  BN_free(pEnv->pE);
+  free(pEnv);
+  return LIM_OK;
+}
+
+int CSharp_lim_free_env(LIMENV **ppEnv) {
+  int nErr;
+  if (!ppEnv) return LIMERR_INVALID_NULL;
+  nErr = CSharp_lim_delete_env(*ppEnv);
+  *ppEnv = NULL;
+  return nErr;
+}
+
+/* ---- Version and error texts ---- */
+
+int CSharp_lim_get_verkey(int *pnMajor, int *pnMinor, int *pnRelease, int *pnRevision, char *szBuild) {
+  if (!pnMajor || !pnMinor || !pnRelease || !pnRevision || !szBuild) return LIMERR_INVALID_NULL;
+  *pnMajor = LIMVER_MAJOR;
+  *pnMinor = LIMVER_MINOR;
+  *pnRelease = LIMVER_RELEASE;
+  *pnRevision = LIMVER_REVISION;
+  snprintf(szBuild, 65, "limanLib stand-in, built %s %s", __DATE__, __TIME__);
+  return LIM_OK;
+}
+
+int CSharp_lim_get_verstr(char *szVer) {
+  if (!szVer) return LIMERR_INVALID_NULL;
+  sprintf(szVer, "%d.%d.%d.%d", LIMVER_MAJOR, LIMVER_MINOR, LIMVER_RELEASE, LIMVER_REVISION);
+  return LIM_OK;
+}
+
+static int lim_known_error(int nErr) {
+  return nErr == LIM_OK || (nErr > LIMERR_FIRST_CARD && nErr < LIMERR_LAST_CARD);
+}
+
+static const char *lim_error_name(int nErr) {
+  if (!lim_known_error(nErr)) nErr = LIMERR_BAD_ERRORCODE;
+  return nErr == LIM_OK ? "LIM_OK" : aszErrName[nErr - LIMERR_FIRST_CARD - 1];
+}
+
+static const char *lim_error_text(int nErr) {
+  if (!lim_known_error(nErr)) nErr = LIMERR_BAD_ERRORCODE;
+  return nErr == LIM_OK ? "The call succeeded." : aszErrText[nErr - LIMERR_FIRST_CARD - 1];
+}
+
+void CSharp_lim_set_lasterr(LIMENV *pEnv, int nErr) {
+  lim_status(pEnv, __func__, NULL, nErr);
+}
+
+char *CSharp_lim_errctx(LIMENV *pEnv) {
+  char *szCtx = NULL;
+  int nLen;
+  if (!pEnv) return NULL;
+  if (*pEnv->szFile) nLen = asprintf(&szCtx, "%s(%s): %s", pEnv->szCall, pEnv->szFile, lim_error_name(pEnv->nLastErr));
+  else nLen = asprintf(&szCtx, "%s: %s", pEnv->szCall, lim_error_name(pEnv->nLastErr));
+  return nLen < 0 ? NULL : szCtx;
+}
+
+char *CSharp_lim_errmacro(LIMENV *pEnv, int nErr) {
+  return strdup(lim_error_name(nErr));
+}
+
+char *CSharp_lim_errmsg(LIMENV *pEnv, int nErr) {
+  return strdup(lim_error_text(nErr));
+}
+
+int CSharp_lim_get_errmsg(LIMENV *pEnv, int nErr, char *szBuf) {
+  if (!szBuf) return LIMERR_INVALID_NULL;
+  snprintf(szBuf, LIMPAR_MAX_LENGTH_ERROR_MESSAGE + 1, "%s", lim_error_text(nErr));
+  return lim_known_error(nErr) ? LIM_OK : LIMERR_BAD_ERRORCODE;
+}
