@@ -337,3 +337,302 @@ int CSharp_lim_get_errmsg(LIMENV *pEnv, int nErr, char *szBuf) {
   snprintf(szBuf, LIMPAR_MAX_LENGTH_ERROR_MESSAGE + 1, "%s", lim_error_text(nErr));
   return lim_known_error(nErr) ? LIM_OK : LIMERR_BAD_ERRORCODE;
 }
+
+/* ---- Key pairs ---- */
+
+/* A number from text that is all hex and not zero, else NULL. */
+static BIGNUM *lim_hex2bn(const char *szHex) {
+  BIGNUM *pBn = NULL;
+  size_t nLen = strlen(LIM_STR(szHex));
+  if (nLen == 0 || strspn(szHex, "0123456789ABCDEFabcdef") != nLen || !BN_hex2bn(&pBn, szHex)) return NULL;
+  if (BN_is_zero(pBn)) {
+    BN_free(pBn);
+    return NULL;
+  }
+  return pBn;
+}
+
+/* Uppercase hex of a number, malloc'd. */
+static char *lim_bn2hex(const BIGNUM *pBn) {
+  char *szOssl = BN_bn2hex(pBn), *szHex = strdup(szOssl);
+  OPENSSL_free(szOssl);
+  return szHex;
+}
+
+/* pBn raised to e (bPublic) or to the private exponent, mod N; a new number. */
+static BIGNUM *lim_rsa(LIMENV *pEnv, const BIGNUM *pBn, int bPublic) {
+  BN_CTX *pCtx = BN_CTX_new();
+  BIGNUM *pOut = BN_new();
+  BN_mod_exp(pOut, pBn, bPublic ? pEnv->pE : pEnv->pD, pEnv->pN, pCtx);
+  BN_CTX_free(pCtx);
+  return pOut;
+}
+
+/* A prime of nBits, top two bits set, that e = 65537 suits: the next one up from random bits, or
+ * from bits drawn from the tag and seed when a tag is given. */
+static BIGNUM *lim_prime(int nBits, const char *szTag, int nSeed) {
+  unsigned char ach[LIMPAR_MAX_PATH / 8];
+  BIGNUM *pBn;
+  if (szTag) lim_seed_bytes(szTag, nSeed, ach, nBits / 8);
+  else RAND_bytes(ach, nBits / 8);
+  pBn = BN_bin2bn(ach, nBits / 8, NULL);
+  BN_set_bit(pBn, nBits - 1);
+  BN_set_bit(pBn, nBits - 2);
+  BN_set_bit(pBn, 0);
+  while (BN_check_prime(pBn, NULL, NULL) != 1 || BN_mod_word(pBn, LIM_RSA_E) == 1) BN_add_word(pBn, 2);
+  return pBn;
+}
+
+/* Loads N, which must have the environment's key size; takes the number over. */
+static int lim_set_public(LIMENV *pEnv, BIGNUM *pN) {
+  if (BN_num_bits(pN) != pEnv->nKeySize) {
+    BN_free(pN);
+    return LIMERR_KEYSIZE_MISMATCH_ENV;
+  }
+  BN_free(pEnv->pN);
+  pEnv->pN = pN;
+  return LIM_OK;
+}
+
+/* Loads P and Q, with N = P·Q and the private exponent; takes the numbers over. */
+static int lim_set_private(LIMENV *pEnv, BIGNUM *pP, BIGNUM *pQ) {
+  BN_CTX *pCtx = BN_CTX_new();
+  BIGNUM *pN = BN_new(), *pD = BN_new(), *pPhi = BN_new(), *pP1 = BN_dup(pP), *pQ1 = BN_dup(pQ);
+  int nErr;
+  BN_sub_word(pP1, 1);
+  BN_sub_word(pQ1, 1);
+  BN_mul(pN, pP, pQ, pCtx);
+  BN_mul(pPhi, pP1, pQ1, pCtx);
+  nErr = BN_num_bits(pN) != pEnv->nKeySize ? LIMERR_KEYSIZE_MISMATCH_ENV
+    : !BN_mod_inverse(pD, pEnv->pE, pPhi, pCtx) ? LIMERR_INVALID_KEY : LIM_OK;
+  if (nErr == LIM_OK) {
+    BN_clear_free(pEnv->pP);
+    BN_clear_free(pEnv->pQ);
+    BN_clear_free(pEnv->pD);
+    pEnv->pP = pP;
+    pEnv->pQ = pQ;
+    pEnv->pD = pD;
+    lim_set_public(pEnv, pN);
+  } else {
+    BN_clear_free(pP);
+    BN_clear_free(pQ);
+    BN_clear_free(pD);
+    BN_free(pN);
+  }
+  BN_clear_free(pPhi);
+  BN_clear_free(pP1);
+  BN_clear_free(pQ1);
+  BN_CTX_free(pCtx);
+  return nErr;
+}
+
+/* A new pair of the environment's size, random or drawn from the tag and seed. */
+static int lim_make_pair(LIMENV *pEnv, const char *szTag, int nSeed) {
+  char szTagQ[LIMPAR_MAX_LEN_PRODUCTID + 8];
+  snprintf(szTagQ, sizeof szTagQ, "%s:Q", LIM_STR(szTag));
+  return lim_set_private(pEnv, lim_prime(pEnv->nKeySize / 2, szTag, nSeed),
+    lim_prime(pEnv->nKeySize / 2, szTag ? szTagQ : NULL, nSeed));
+}
+
+int CSharp_lim_new_keypair(LIMENV *pEnv, int nKeySize) {
+  if (!pEnv) return LIMERR_INVALID_NULL;
+  if (nKeySize != LIMPAR_DEFAULT && nKeySize != pEnv->nKeySize) LIM_RETURN(pEnv, NULL, LIMERR_KEYSIZE_MISMATCH_ENV);
+  LIM_RETURN(pEnv, NULL, lim_make_pair(pEnv, NULL, 0));
+}
+
+/* Copies a key part, at most key size / 4 chars, into szOut; empty when not loaded. */
+static void lim_copy_part(LIMENV *pEnv, const BIGNUM *pBn, char *szOut) {
+  char *szHex = pBn ? lim_bn2hex(pBn) : NULL;
+  snprintf(szOut, pEnv->nKeySize / 4 + 1, "%s", LIM_STR(szHex));
+  free(szHex);
+}
+
+int CSharp_lim_get_keypair(LIMENV *pEnv, char *szP, char *szQ, char *szN) {
+  if (!pEnv || !szP || !szQ || !szN) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_NULL);
+  lim_copy_part(pEnv, pEnv->pP, szP);
+  lim_copy_part(pEnv, pEnv->pQ, szQ);
+  lim_copy_part(pEnv, pEnv->pN, szN);
+  LIM_RETURN(pEnv, NULL, pEnv->pN ? LIM_OK : LIMERR_KEYS_NOT_LOADED);
+}
+
+/* Writes the named key files, plain or as C arrays; an existing file is not overwritten. */
+static int lim_write_keys(LIMENV *pEnv, const char *szPrivateKeyFile, const char *szPublicKeyFile, int bCarr) {
+  int bPrivate = *LIM_STR(szPrivateKeyFile) != 0, bPublic = *LIM_STR(szPublicKeyFile) != 0, nErr = LIM_OK;
+  char *szP, *szQ, *szN, szText[2 * LIM_MAX_SIG_HEX + 4];
+  if (bPrivate && !pEnv->pP) return LIMERR_PRIVKEY_NOT_LOADED;
+  if (bPublic && !pEnv->pN) return LIMERR_PUBKEY_NOT_LOADED;
+  if (bPrivate && access(szPrivateKeyFile, F_OK) == 0) return LIMERR_PRIVKEY_FILE_EXISTS;
+  if (bPublic && access(szPublicKeyFile, F_OK) == 0) return LIMERR_PUBKEY_FILE_EXISTS;
+  if (bPrivate) {
+    szP = lim_bn2hex(pEnv->pP);
+    szQ = lim_bn2hex(pEnv->pQ);
+    snprintf(szText, sizeof szText, "%s\n%s\n", szP, szQ);
+    nErr = lim_write_text(szPrivateKeyFile, bCarr ? "lim_private_key" : NULL, szText);
+    free(szP);
+    free(szQ);
+  }
+  if (bPublic && nErr == LIM_OK) {
+    szN = lim_bn2hex(pEnv->pN);
+    snprintf(szText, sizeof szText, "%s\n", szN);
+    nErr = lim_write_text(szPublicKeyFile, bCarr ? "lim_public_key" : NULL, szText);
+    free(szN);
+  }
+  return nErr;
+}
+
+int CSharp_lim_write_keypair(LIMENV *pEnv, const char *szPrivateKeyFile, const char *szPublicKeyFile) {
+  if (!pEnv) return LIMERR_INVALID_NULL;
+  LIM_RETURN(pEnv, szPrivateKeyFile, lim_write_keys(pEnv, szPrivateKeyFile, szPublicKeyFile, 0));
+}
+
+int CSharp_lim_write_keypair_carr(LIMENV *pEnv, const char *szPrivateKeyFile, const char *szPublicKeyFile) {
+  if (!pEnv) return LIMERR_INVALID_NULL;
+  LIM_RETURN(pEnv, szPrivateKeyFile, lim_write_keys(pEnv, szPrivateKeyFile, szPublicKeyFile, 1));
+}
+
+static int lim_load_public(LIMENV *pEnv, const char *szN) {
+  BIGNUM *pN = lim_hex2bn(szN);
+  return pN ? lim_set_public(pEnv, pN) : LIMERR_INVALID_KEY;
+}
+
+static int lim_load_private(LIMENV *pEnv, const char *szP, const char *szQ) {
+  BIGNUM *pP = lim_hex2bn(szP), *pQ = lim_hex2bn(szQ);
+  if (pP && pQ) return lim_set_private(pEnv, pP, pQ);
+  BN_clear_free(pP);
+  BN_clear_free(pQ);
+  return LIMERR_INVALID_KEY;
+}
+
+int CSharp_lim_load_public_key(LIMENV *pEnv, const char *szPublicKey) {
+  if (!pEnv || !szPublicKey) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_NULL);
+  LIM_RETURN(pEnv, NULL, lim_load_public(pEnv, szPublicKey));
+}
+
+int CSharp_lim_load_private_key(LIMENV *pEnv, const char *szPrivateKeyP, const char *szPrivateKeyQ) {
+  if (!pEnv || !szPrivateKeyP || !szPrivateKeyQ) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_NULL);
+  LIM_RETURN(pEnv, NULL, lim_load_private(pEnv, szPrivateKeyP, szPrivateKeyQ));
+}
+
+int CSharp_lim_read_public_key(LIMENV *pEnv, const char *szPublicKeyFile) {
+  char *szText;
+  int nErr;
+  if (!pEnv || !szPublicKeyFile) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_NULL);
+  if (!(szText = lim_read_file(szPublicKeyFile, NULL))) LIM_RETURN(pEnv, szPublicKeyFile, LIMERR_PUBKEY_FILE_NOT_FOUND);
+  szText[strcspn(szText, "\r\n")] = 0;
+  nErr = lim_load_public(pEnv, szText);
+  free(szText);
+  LIM_RETURN(pEnv, szPublicKeyFile, nErr);
+}
+
+int CSharp_lim_read_private_key(LIMENV *pEnv, const char *szPrivateKeyFile) {
+  char *szText, *szQ;
+  int nErr;
+  if (!pEnv || !szPrivateKeyFile) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_NULL);
+  if (!(szText = lim_read_file(szPrivateKeyFile, NULL))) LIM_RETURN(pEnv, szPrivateKeyFile, LIMERR_PRIVKEY_FILE_NOT_FOUND);
+  szQ = szText + strcspn(szText, "\r\n");
+  if (*szQ) *szQ++ = 0;
+  szQ += strspn(szQ, "\r\n");
+  szQ[strcspn(szQ, "\r\n")] = 0;
+  nErr = lim_load_private(pEnv, szText, szQ);
+  free(szText);
+  LIM_RETURN(pEnv, szPrivateKeyFile, nErr);
+}
+
+int CSharp_lim_parse_keypair(LIMENV *pEnv) {
+  BN_CTX *pCtx;
+  BIGNUM *pN;
+  int nErr = LIM_OK;
+  if (!pEnv) return LIMERR_INVALID_NULL;
+  if (!pEnv->pN) LIM_RETURN(pEnv, NULL, LIMERR_KEYS_NOT_LOADED);
+  if (pEnv->pP) {
+    pCtx = BN_CTX_new();
+    pN = BN_new();
+    BN_mul(pN, pEnv->pP, pEnv->pQ, pCtx);
+    if (BN_check_prime(pEnv->pP, pCtx, NULL) != 1 || BN_check_prime(pEnv->pQ, pCtx, NULL) != 1 || BN_cmp(pN, pEnv->pN))
+      nErr = LIMERR_INVALID_KEY;
+    BN_free(pN);
+    BN_CTX_free(pCtx);
+  }
+  LIM_RETURN(pEnv, NULL, nErr);
+}
+
+int CSharp_lim_keys_loaded(LIMENV *pEnv) {
+  if (!pEnv) return LIMERR_INVALID_NULL;
+  lim_status(pEnv, __func__, NULL, LIM_OK);
+  return (pEnv->pN ? LIMPAR_PUBKEY : 0) | (pEnv->pP ? LIMPAR_PRIVKEY : 0);
+}
+
+int CSharp_lim_set_rsa_dir(LIMENV *pEnv, int nFlag) {
+  if (!pEnv) return LIMERR_INVALID_NULL;
+  if (nFlag == LIMPAR_DEFAULT) nFlag = LIMPAR_PUBKEY;
+  if (nFlag != LIMPAR_PUBKEY && nFlag != LIMPAR_PRIVKEY) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_INPUT);
+  pEnv->nRsaDir = nFlag;
+  LIM_RETURN(pEnv, NULL, LIM_OK);
+}
+
+/* 1 .. MAX_LEN_PRODUCTID chars of A-Z a-z 0-9 _ -. */
+static int lim_valid_product(const char *szProduct) {
+  size_t nLen = strlen(szProduct);
+  return nLen > 0 && nLen <= LIMPAR_MAX_LEN_PRODUCTID
+    && strspn(szProduct, "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789_-") == nLen;
+}
+
+int CSharp_lim_gen_keypair(int nKeySize, int nSeed, const char *szProductCode) {
+  char szPrivateKeyFile[LIMPAR_MAX_LEN_PRODUCTID + 16], szPublicKeyFile[LIMPAR_MAX_LEN_PRODUCTID + 16];
+  LIMENV *pEnv;
+  int nErr;
+  if (!szProductCode) return LIMERR_INVALID_NULL;
+  if (nKeySize == LIMPAR_DEFAULT) nKeySize = 1024;
+  if (!lim_valid_keysize(nKeySize)) return LIMERR_INVALID_KEYLEN;
+  if (!lim_valid_product(szProductCode)) return LIMERR_RANGE_PRODUCT_CODE;
+  if (mkdir(szProductCode, 0755) != 0 && errno != EEXIST) return LIMERR_MKDIR_FAILED;
+  snprintf(szPrivateKeyFile, sizeof szPrivateKeyFile, "%s/private.key", szProductCode);
+  snprintf(szPublicKeyFile, sizeof szPublicKeyFile, "%s/public.key", szProductCode);
+  if (access(szPrivateKeyFile, F_OK) == 0) return LIMERR_PRIVKEY_FILE_EXISTS;
+  if (access(szPublicKeyFile, F_OK) == 0) return LIMERR_PUBKEY_FILE_EXISTS;
+  if (!(pEnv = CSharp_lim_create_env(nKeySize, 160, &nErr))) return nErr;
+  nErr = lim_make_pair(pEnv, szProductCode, nSeed);
+  if (nErr == LIM_OK) nErr = lim_write_keys(pEnv, szPrivateKeyFile, szPublicKeyFile, 0);
+  CSharp_lim_delete_env(pEnv);
+  return nErr;
+}
+
+int CSharp_lim_gen_keypair_ecp(int nKeySize, int nSeed) {
+  int nCurve = nKeySize == 256 ? NID_X9_62_prime256v1 : nKeySize == 384 ? NID_secp384r1 : nKeySize == 521 ? NID_secp521r1 : 0;
+  unsigned char ach[96], achPoint[160];
+  char szTag[16], szPoint[2 * sizeof achPoint + 2], szText[sizeof achPoint + 2], *szK;
+  EC_GROUP *pGroup;
+  EC_POINT *pPoint;
+  BN_CTX *pCtx;
+  BIGNUM *pK, *pOrder;
+  size_t nPoint;
+  int nErr;
+  if (!nCurve) return LIMERR_INVALID_KEYLEN;
+  if (access("private.ecp", F_OK) == 0) return LIMERR_PRIVKEY_FILE_EXISTS;
+  if (access("public.ecp", F_OK) == 0) return LIMERR_PUBKEY_FILE_EXISTS;
+  pCtx = BN_CTX_new();
+  pGroup = EC_GROUP_new_by_curve_name(nCurve);
+  pPoint = EC_POINT_new(pGroup);
+  snprintf(szTag, sizeof szTag, "ecp%d", nKeySize);
+  lim_seed_bytes(szTag, nSeed, ach, sizeof ach);
+  pK = BN_bin2bn(ach, sizeof ach, NULL);
+  pOrder = BN_dup(EC_GROUP_get0_order(pGroup));
+  BN_sub_word(pOrder, 1);
+  BN_nnmod(pK, pK, pOrder, pCtx);
+  BN_add_word(pK, 1);
+  EC_POINT_mul(pGroup, pPoint, pK, NULL, NULL, pCtx);
+  nPoint = EC_POINT_point2oct(pGroup, pPoint, POINT_CONVERSION_UNCOMPRESSED, achPoint, sizeof achPoint, pCtx);
+  lim_hex(achPoint, nPoint, szPoint);
+  strcat(szPoint, "\n");
+  szK = lim_bn2hex(pK);
+  snprintf(szText, sizeof szText, "%s\n", szK);
+  nErr = lim_write_text("private.ecp", NULL, szText);
+  if (nErr == LIM_OK) nErr = lim_write_text("public.ecp", NULL, szPoint);
+  free(szK);
+  BN_clear_free(pK);
+  BN_free(pOrder);
+  EC_POINT_free(pPoint);
+  EC_GROUP_free(pGroup);
+  BN_CTX_free(pCtx);
+  return nErr;
+}
