@@ -125,7 +125,7 @@ public class limanPINVOKE {
   public static extern int lim_read_private_key(HandleRef jarg1, string jarg2);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_hash_file")]
-  public static extern int lim_hash_file(string jarg1, string jarg2, int jarg3);
+  public static extern int lim_hash_file(string jarg1, System.Text.StringBuilder jarg2, int jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_load_public_key")]
   public static extern int lim_load_public_key(HandleRef jarg1, string jarg2);
@@ -176,14 +176,14 @@ public class limanPINVOKE {
   public static extern int lim_get_cpuid(System.Text.StringBuilder jarg1);
 
   /// <summary>
-  /// The identifier goes into a plain string, which is marshaled in only, so nothing the native
-  /// side writes is visible after the call.
+  /// The identifier is written into the caller's StringBuilder, sized from
+  /// LIMPAR_MAX_LEN_USERID.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_get_userid")]
-  public static extern int lim_get_userid(string jarg1);
+  public static extern int lim_get_userid(System.Text.StringBuilder jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_get_dmiuuid")]
-  public static extern int lim_get_dmiuuid(string jarg1);
+  public static extern int lim_get_dmiuuid(System.Text.StringBuilder jarg1);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_canonical_uuid")]
   public static extern string lim_canonical_uuid(string jarg1);
@@ -207,7 +207,7 @@ public class limanPINVOKE {
   public static extern int lim_get_hash8(string jarg1, int jarg2, System.Text.StringBuilder jarg3);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_get_sha")]
-  public static extern int lim_get_sha(string jarg1, int jarg2, string jarg3, int jarg4);
+  public static extern int lim_get_sha(string jarg1, int jarg2, System.Text.StringBuilder jarg3, int jarg4);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_get_licsha")]
   public static extern int lim_get_licsha(HandleRef jarg1, string jarg2);
@@ -303,13 +303,13 @@ public class limanPINVOKE {
 
   /// <summary>
   /// The fourth argument points to a native int for the output byte count. The output buffer is a
-  /// plain string and is marshaled in only.
+  /// StringBuilder that the native side fills.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_b64_decode")]
-  public static extern void lim_b64_decode(string jarg1, int jarg2, string jarg3, HandleRef jarg4);
+  public static extern void lim_b64_decode(string jarg1, int jarg2, System.Text.StringBuilder jarg3, HandleRef jarg4);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_b64_encode")]
-  public static extern void lim_b64_encode(string jarg1, int jarg2, string jarg3, HandleRef jarg4);
+  public static extern void lim_b64_encode(string jarg1, int jarg2, System.Text.StringBuilder jarg3, HandleRef jarg4);
 
   /// <summary>
   /// Each *_get export returns one native constant. These exist so the managed side never

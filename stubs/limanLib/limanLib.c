@@ -636,3 +636,231 @@ int CSharp_lim_gen_keypair_ecp(int nKeySize, int nSeed) {
   BN_CTX_free(pCtx);
   return nErr;
 }
+
+/* ---- Host identity ---- */
+
+int CSharp_lim_get_cpuid(char *szCpuId) {
+  static const char *aszKey[] = { "vendor_id", "cpu family", "model", "model name", "stepping",
+    "CPU implementer", "CPU architecture", "CPU variant", "CPU part", "CPU revision" };
+  char szLine[512], szText[sizeof aszKey / sizeof *aszKey * sizeof szLine] = "";
+  int abSeen[sizeof aszKey / sizeof *aszKey] = { 0 };
+  size_t i, nKey;
+  FILE *pFile;
+  if (!szCpuId) return LIMERR_INVALID_NULL;
+  if (!(pFile = fopen("/proc/cpuinfo", "r"))) return LIMERR_NOT_AVAILABLE;
+  while (fgets(szLine, sizeof szLine, pFile)) {
+    char *pColon = strchr(szLine, ':');
+    if (!pColon) continue;
+    for (nKey = pColon - szLine; nKey > 0 && isspace((unsigned char)szLine[nKey - 1]); nKey--) { }
+    for (i = 0; i < sizeof aszKey / sizeof *aszKey; i++) {
+      if (!abSeen[i] && strlen(aszKey[i]) == nKey && strncmp(szLine, aszKey[i], nKey) == 0) {
+        abSeen[i] = 1;
+        strcat(szText, szLine);
+      }
+    }
+  }
+  fclose(pFile);
+  if (!*szText) return LIMERR_NOT_AVAILABLE;
+  lim_sha_hex(szText, strlen(szText), 256, szCpuId, 16);
+  return LIM_OK;
+}
+
+int CSharp_lim_get_macid(char *szMacId, int nId) {
+  int nIndex = nId == LIMPAR_MACID ? 0 : nId == LIMPAR_MACID_2 ? 1 : nId == LIMPAR_MACID_3 ? 2 : nId == LIMPAR_MACID_4 ? 3 : -1;
+  int nEntries, i, nFound = 0, nErr = LIMERR_NOT_AVAILABLE;
+  struct dirent **ppEntry;
+  if (!szMacId) return LIMERR_INVALID_NULL;
+  if (nIndex < 0) return LIMERR_INVALID_INPUT;
+  nEntries = scandir("/sys/class/net", &ppEntry, NULL, alphasort);
+  for (i = 0; i < nEntries; i++) {
+    char szPath[512], szAddress[64] = "";
+    FILE *pFile;
+    snprintf(szPath, sizeof szPath, "/sys/class/net/%s/address", ppEntry[i]->d_name);
+    if (ppEntry[i]->d_name[0] != '.' && strcmp(ppEntry[i]->d_name, "lo") && (pFile = fopen(szPath, "r"))) {
+      if (!fgets(szAddress, sizeof szAddress, pFile)) *szAddress = 0;
+      fclose(pFile);
+      szAddress[strcspn(szAddress, "\n")] = 0;
+      if (strlen(szAddress) == 17 && strcmp(szAddress, "00:00:00:00:00:00") && nFound++ == nIndex) {
+        strcpy(szMacId, szAddress);
+        nErr = LIM_OK;
+      }
+    }
+    free(ppEntry[i]);
+  }
+  if (nEntries >= 0) free(ppEntry);
+  return nErr;
+}
+
+int CSharp_lim_get_userid(char *szUserId) {
+  struct passwd *pPasswd = getpwuid(geteuid());
+  if (!szUserId) return LIMERR_INVALID_NULL;
+  if (!pPasswd || strlen(pPasswd->pw_name) > LIMPAR_MAX_LEN_USERID) return LIMERR_NOT_AVAILABLE;
+  strcpy(szUserId, pPasswd->pw_name);
+  return LIM_OK;
+}
+
+/* 32 hex digits, with or without braces and hyphens, as lowercase 8-4-4-4-12; "" otherwise. */
+static void lim_canonical(const char *szText, char *szUUID) {
+  char szDigits[33];
+  size_t nLen = strlen(szText), nDigits = 0, i;
+  int bBraces = nLen >= 2 && szText[0] == '{' && szText[nLen - 1] == '}';
+  *szUUID = 0;
+  for (i = bBraces; i < nLen - bBraces; i++) {
+    if (szText[i] == '-') continue;
+    if (!isxdigit((unsigned char)szText[i]) || nDigits == 32) return;
+    szDigits[nDigits++] = tolower((unsigned char)szText[i]);
+  }
+  if (nDigits == 32) sprintf(szUUID, "%.8s-%.4s-%.4s-%.4s-%.12s", szDigits, szDigits + 8, szDigits + 12, szDigits + 16, szDigits + 20);
+}
+
+char *CSharp_lim_canonical_uuid(const char *szUUID) {
+  char szCanonical[LIMPAR_MAX_LEN_UUID + 1];
+  if (!szUUID) return NULL;
+  lim_canonical(szUUID, szCanonical);
+  return strdup(szCanonical);
+}
+
+int CSharp_lim_get_dmiuuid(char *szDMI) {
+  static const char *aszFile[] = { "/sys/class/dmi/id/product_uuid", "/etc/machine-id" };
+  size_t i;
+  if (!szDMI) return LIMERR_INVALID_NULL;
+  for (i = 0; i < 2; i++) {
+    char *szText = lim_read_file(aszFile[i], NULL);
+    if (!szText) continue;
+    szText[strcspn(szText, "\r\n")] = 0;
+    lim_canonical(szText, szDMI);
+    free(szText);
+    if (*szDMI) return LIM_OK;
+  }
+  return LIMERR_NOT_AVAILABLE;
+}
+
+int CSharp_lim_get_hostid(char *szHostId, int nHostIdMask) {
+  char szText[1024] = "", szId[LIMPAR_MAX_PATH];
+  struct stat st;
+  int nBit, nErr;
+  if (!szHostId) return LIMERR_INVALID_NULL;
+  if (nHostIdMask == LIMPAR_DEFAULT) nHostIdMask = LIMPAR_HOSTNAME | LIMPAR_MACID;
+  if (nHostIdMask <= 0 || nHostIdMask > 0x1FF) return LIMERR_INVALID_HOSTMASK;
+  for (nBit = LIMPAR_CPUID; nBit <= LIMPAR_MACID_4; nBit <<= 1) {
+    if (!(nHostIdMask & nBit)) continue;
+    switch (nBit) {
+      case LIMPAR_CPUID: nErr = CSharp_lim_get_cpuid(szId); break;
+      case LIMPAR_DISKID:
+        nErr = stat("/", &st) == 0 ? LIM_OK : LIMERR_NOT_AVAILABLE;
+        snprintf(szId, sizeof szId, "%lu", (unsigned long)st.st_dev);
+        break;
+      case LIMPAR_HOSTNAME: nErr = gethostname(szId, sizeof szId) == 0 ? LIM_OK : LIMERR_NOT_AVAILABLE; break;
+      case LIMPAR_USERID: nErr = CSharp_lim_get_userid(szId); break;
+      case LIMPAR_DMI: nErr = CSharp_lim_get_dmiuuid(szId); break;
+      default: nErr = CSharp_lim_get_macid(szId, nBit);
+    }
+    if (nErr != LIM_OK) return nErr;
+    if (*szText) strcat(szText, "\n");
+    strncat(szText, szId, sizeof szText - strlen(szText) - 1);
+  }
+  lim_sha_hex(szText, strlen(szText), 256, szHostId, 16);
+  return LIM_OK;
+}
+
+/* ---- Random ids, hashes, encodings ---- */
+
+static const char szDigits36[] = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+
+int CSharp_lim_gen_rkey(LIMENV *pEnv, int nSeed, int nLen, int nBase, char *szRandKey) {
+  unsigned char ach[256];
+  int i;
+  if (!szRandKey) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_NULL);
+  if (nLen < 1 || nBase < 2 || nBase > 36) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_INPUT);
+  if (nLen > 256) LIM_RETURN(pEnv, NULL, LIMERR_INPUT_TOO_BIG);
+  lim_seed_bytes("rkey", nSeed, ach, nLen);
+  for (i = 0; i < nLen; i++) szRandKey[i] = szDigits36[ach[i] % nBase];
+  szRandKey[nLen] = 0;
+  LIM_RETURN(pEnv, NULL, LIM_OK);
+}
+
+int CSharp_lim_gen_uuid(LIMENV *pEnv, int nSeed, char *szRandUUID) {
+  unsigned char ach[16];
+  char szHex[33];
+  if (!szRandUUID) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_NULL);
+  lim_seed_bytes("uuid", nSeed, ach, sizeof ach);
+  ach[6] = (ach[6] & 0x0F) | 0x40;
+  ach[8] = (ach[8] & 0x3F) | 0x80;
+  lim_hex(ach, sizeof ach, szHex);
+  lim_canonical(szHex, szRandUUID);
+  LIM_RETURN(pEnv, NULL, LIM_OK);
+}
+
+int CSharp_lim_gen_product_id(LIMENV *pEnv, int nSeed, char *szRandProductId) {
+  unsigned char ach[20];
+  int i;
+  if (!szRandProductId) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_NULL);
+  lim_seed_bytes("product", nSeed, ach, sizeof ach);
+  for (i = 0; i < 20; i++) {
+    *szRandProductId++ = szDigits36[ach[i] % 36];
+    if (i % 5 == 4) *szRandProductId++ = i < 19 ? '-' : 0;
+  }
+  LIM_RETURN(pEnv, NULL, LIM_OK);
+}
+
+/* The first nChars of the SHA-nBits hex of the first nBytes of text. */
+static int lim_hash_text(const char *pachBufferIn, int nBytesIn, char *szHash, int nBits, int nChars) {
+  if (!pachBufferIn || !szHash) return LIMERR_INVALID_NULL;
+  if (nBits == LIMPAR_DEFAULT) nBits = 256;
+  if (nBytesIn < 0 || (size_t)nBytesIn > strlen(pachBufferIn) || !lim_md(nBits)) return LIMERR_INVALID_INPUT;
+  lim_sha_hex(pachBufferIn, nBytesIn, nBits, szHash, nChars);
+  return LIM_OK;
+}
+
+int CSharp_lim_get_hash16(const char *pachBufferIn, int nBytesIn, char *szBuf) {
+  return lim_hash_text(pachBufferIn, nBytesIn, szBuf, 256, 16);
+}
+
+int CSharp_lim_get_hash12(const char *pachBufferIn, int nBytesIn, char *szBuf) {
+  return lim_hash_text(pachBufferIn, nBytesIn, szBuf, 256, 12);
+}
+
+int CSharp_lim_get_hash8(const char *pachBufferIn, int nBytesIn, char *szBuf) {
+  return lim_hash_text(pachBufferIn, nBytesIn, szBuf, 256, 8);
+}
+
+int CSharp_lim_get_sha(const char *pachBufferIn, int nBytesIn, char *pachHash, int nHashBits) {
+  return lim_hash_text(pachBufferIn, nBytesIn, pachHash, nHashBits, 0);
+}
+
+int CSharp_lim_hash_file(const char *szKeyFile, char *szHash, int nHashSize) {
+  long nLen;
+  char *pach;
+  int nErr;
+  if (!szKeyFile || !szHash) return LIMERR_INVALID_NULL;
+  if (!(pach = lim_read_file(szKeyFile, &nLen))) return LIMERR_FILE_NOT_FOUND;
+  if (nHashSize == LIMPAR_DEFAULT) nHashSize = 256;
+  nErr = lim_md(nHashSize) ? LIM_OK : LIMERR_INVALID_INPUT;
+  if (nErr == LIM_OK) lim_sha_hex(pach, nLen, nHashSize, szHash, 0);
+  free(pach);
+  return nErr;
+}
+
+void CSharp_lim_b64_encode(const char *inbuffer, int inbytes, char *outbuffer, int *outbytes) {
+  int nOut;
+  if (!inbuffer || !outbuffer || inbytes < 0 || (size_t)inbytes > strlen(inbuffer)) return;
+  nOut = EVP_EncodeBlock((unsigned char *)outbuffer, (const unsigned char *)inbuffer, inbytes);
+  if (outbytes) *outbytes = nOut;
+}
+
+void CSharp_lim_b64_decode(const char *inbuffer, int inbytes, char *outbuffer, int *outbytes) {
+  int nOut;
+  if (!inbuffer || !outbuffer || inbytes < 0 || (size_t)inbytes > strlen(inbuffer)) return;
+  nOut = EVP_DecodeBlock((unsigned char *)outbuffer, (const unsigned char *)inbuffer, inbytes);
+  if (nOut < 0) nOut = 0;
+  else nOut -= (inbytes > 0 && inbuffer[inbytes - 1] == '=') + (inbytes > 1 && inbuffer[inbytes - 2] == '=');
+  outbuffer[nOut] = 0;
+  if (outbytes) *outbytes = nOut;
+}
+
+char *CSharp_lim_base16(const unsigned char *pachBufferIn, int nBytesIn) {
+  char *szHex;
+  if (!pachBufferIn || nBytesIn < 0 || !(szHex = malloc(2 * (size_t)nBytesIn + 1))) return NULL;
+  lim_hex(pachBufferIn, nBytesIn, szHex);
+  return szHex;
+}

@@ -331,7 +331,7 @@ namespace PrisaNix.NET {
     return ret;
   }
 
-  public static int lim_hash_file(string szKeyFile, string szHash, int nHashSize) {
+  public static int lim_hash_file(string szKeyFile, System.Text.StringBuilder szHash, int nHashSize) {
     int ret = limanPINVOKE.lim_hash_file(szKeyFile, szHash, nHashSize);
     return ret;
   }
@@ -421,15 +421,14 @@ namespace PrisaNix.NET {
   }
 
   /// <summary>
-  /// The argument is a plain string and is marshaled in only, so the caller receives only the
-  /// status.
+  /// szUserId receives the login name; size it from LIMPAR_MAX_LEN_USERID.
   /// </summary>
-  public static int lim_get_userid(string szUserId) {
+  public static int lim_get_userid(System.Text.StringBuilder szUserId) {
     int ret = limanPINVOKE.lim_get_userid(szUserId);
     return ret;
   }
 
-  public static int lim_get_dmiuuid(string szDMI) {
+  public static int lim_get_dmiuuid(System.Text.StringBuilder szDMI) {
     int ret = limanPINVOKE.lim_get_dmiuuid(szDMI);
     return ret;
   }
@@ -485,10 +484,9 @@ namespace PrisaNix.NET {
   }
 
   /// <summary>
-  /// pachHash is a string and is marshaled in only, so the digest bytes are not returned through
-  /// it. Only the status reaches the caller.
+  /// pachHash receives the digest as hex; size it for nHashBits / 4 characters.
   /// </summary>
-  public static int lim_get_sha(string pachBufferIn, int nBytesIn, string pachHash, int nHashBits) {
+  public static int lim_get_sha(string pachBufferIn, int nBytesIn, System.Text.StringBuilder pachHash, int nHashBits) {
     int ret = limanPINVOKE.lim_get_sha(pachBufferIn, nBytesIn, pachHash, nHashBits);
     return ret;
   }
@@ -640,14 +638,14 @@ namespace PrisaNix.NET {
   }
 
   /// <summary>
-  /// outbytes is a native int handle that receives the count. Both base64 calls return void, so
-  /// that count is the only result that comes back.
+  /// outbuffer receives the result, and outbytes, a native int handle, the count. Both base64
+  /// calls return void.
   /// </summary>
-  public static void lim_b64_decode(string inbuffer, int inbytes, string outbuffer, SWIGTYPE_p_int outbytes) {
+  public static void lim_b64_decode(string inbuffer, int inbytes, System.Text.StringBuilder outbuffer, SWIGTYPE_p_int outbytes) {
     limanPINVOKE.lim_b64_decode(inbuffer, inbytes, outbuffer, SWIGTYPE_p_int.getCPtr(outbytes));
   }
 
-  public static void lim_b64_encode(string inbuffer, int inbytes, string outbuffer, SWIGTYPE_p_int outbytes) {
+  public static void lim_b64_encode(string inbuffer, int inbytes, System.Text.StringBuilder outbuffer, SWIGTYPE_p_int outbytes) {
     limanPINVOKE.lim_b64_encode(inbuffer, inbytes, outbuffer, SWIGTYPE_p_int.getCPtr(outbytes));
   }
 
