@@ -210,7 +210,7 @@ public class limanPINVOKE {
   public static extern int lim_get_sha(string jarg1, int jarg2, System.Text.StringBuilder jarg3, int jarg4);
 
   [DllImport("limanLib", EntryPoint="CSharp_lim_get_licsha")]
-  public static extern int lim_get_licsha(HandleRef jarg1, string jarg2);
+  public static extern int lim_get_licsha(HandleRef jarg1, System.Text.StringBuilder jarg2);
 
   /// <summary>
   /// Four out ints and one StringBuilder; the build text is bounded by the builder's Capacity.

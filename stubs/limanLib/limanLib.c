@@ -864,3 +864,376 @@ char *CSharp_lim_base16(const unsigned char *pachBufferIn, int nBytesIn) {
   lim_hex(pachBufferIn, nBytesIn, szHex);
   return szHex;
 }
+
+/* ---- Licenses ---- */
+
+/* Checks and fills what a license is for, in lim_load_lic's order. */
+static int lim_set_prod(LIMPROD *pProd, const char *szProduct, int nPlatform, int nMajor, int nMinor, int nSize, int nType) {
+  if (!szProduct) return LIMERR_INVALID_NULL;
+  if (!lim_valid_product(szProduct)) return LIMERR_RANGE_PRODUCT_CODE;
+  if (nPlatform < LIMPLAT_WIN32X86 || nPlatform > LIMPLAT_MINGW64) return LIMERR_RANGE_PLATFORM_CODE;
+  if (nMajor < 0 || nMajor > LIMPROD_MAJOR_VER) return LIMERR_RANGE_MAJOR_VERSION;
+  if (nMinor < 0 || nMinor > LIMPROD_MINOR_VER) return LIMERR_RANGE_MINOR_VERSION;
+  if (nSize < LIMSIZE_DEMO || nSize > LIMSIZE_EXTENDED) return LIMERR_RANGE_SIZE_CODE;
+  if (nType < LIMTYPE_EDUCATIONAL || nType > LIMTYPE_DEVELOPMENT) return LIMERR_RANGE_TYPE_CODE;
+  strcpy(pProd->szProduct, szProduct);
+  pProd->nPlatform = nPlatform;
+  pProd->nMajor = nMajor;
+  pProd->nMinor = nMinor;
+  pProd->nSize = nSize;
+  pProd->nType = nType;
+  return LIM_OK;
+}
+
+/* Days from 1970-01-01 to a yyyymmdd date; LONG_MIN where it is no real date. */
+static long lim_days(int nDate) {
+  static const int anMonthDays[] = { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
+  long nYear = nDate / 10000, nMonth = nDate / 100 % 100, nDay = nDate % 100, nDoy;
+  int bLeap = (nYear % 4 == 0 && nYear % 100 != 0) || nYear % 400 == 0;
+  if (nYear < 1 || nMonth < 1 || nMonth > 12 || nDay < 1 || nDay > anMonthDays[nMonth - 1] + (nMonth == 2 && bLeap))
+    return LONG_MIN;
+  nYear -= nMonth <= 2;
+  nDoy = (153 * (nMonth > 2 ? nMonth - 3 : nMonth + 9) + 2) / 5 + nDay - 1;
+  return nYear * 365 + nYear / 4 - nYear / 100 + nYear / 400 + nDoy - 719468;
+}
+
+static long lim_today(void) {
+  time_t now = time(NULL);
+  struct tm tmNow;
+  localtime_r(&now, &tmNow);
+  return lim_days((tmNow.tm_year + 1900) * 10000 + (tmNow.tm_mon + 1) * 100 + tmNow.tm_mday);
+}
+
+/* An optional text field: at most nMax chars, holding no ';' and no line break. */
+static int lim_check_text(const char *szText, size_t nMax) {
+  return strlen(szText) > nMax ? LIMERR_BUFFER_TOO_LONG : strpbrk(szText, ";\r\n") ? LIMERR_INVALID_INPUT : LIM_OK;
+}
+
+static int lim_load_fields(LIMLIC *pLic, const char *szProductCode, int nPlatformId, int nMajorVersion, int nMinorVersion,
+    int nSizeId, int nTypeId, int nUsers, int nExpiration, const char *pcFeatures, const char *szSerial, const char *szUUID,
+    const char *szHost, const char *szUserId, int nHostIdMask) {
+  LIMPROD prod;
+  char szCanonical[LIMPAR_MAX_LEN_UUID + 1];
+  size_t nFeatures = strlen(LIM_STR(pcFeatures));
+  int nErr = lim_set_prod(&prod, szProductCode, nPlatformId, nMajorVersion, nMinorVersion, nSizeId, nTypeId);
+  if (nErr != LIM_OK) return nErr;
+  szSerial = LIM_STR(szSerial);
+  szUUID = LIM_STR(szUUID);
+  szHost = LIM_STR(szHost);
+  szUserId = LIM_STR(szUserId);
+  lim_canonical(szUUID, szCanonical);
+  if (nUsers < 0 || (nExpiration != 0 && lim_days(nExpiration) == LONG_MIN) || nFeatures > 8
+      || strspn(LIM_STR(pcFeatures), "0123456789ABCDEFabcdef") != nFeatures) return LIMERR_INVALID_INPUT;
+  if ((nErr = lim_check_text(szSerial, LIMPAR_MAX_LEN_SERIAL)) != LIM_OK) return nErr;
+  if (*szUUID && !*szCanonical) return LIMERR_INVALID_INPUT;
+  if ((nErr = lim_check_text(szHost, LIMPAR_MAX_LEN_HOSTID)) != LIM_OK) return nErr;
+  if ((nErr = lim_check_text(szUserId, LIMPAR_MAX_LEN_USERID)) != LIM_OK) return nErr;
+  if (nHostIdMask != LIMPAR_DEFAULT && (nHostIdMask < 0 || nHostIdMask > 0x1FF)) return LIMERR_INVALID_HOSTMASK;
+  pLic->prod = prod;
+  pLic->nUsers = nUsers;
+  pLic->nExpiry = nExpiration;
+  strcpy(pLic->szFeatures, LIM_STR(pcFeatures));
+  strcpy(pLic->szSerial, szSerial);
+  strcpy(pLic->szUUID, szCanonical);
+  strcpy(pLic->szHost, szHost);
+  strcpy(pLic->szUserId, szUserId);
+  pLic->nHostMask = nHostIdMask;
+  pLic->bLoaded = 1;
+  pLic->bVerified = 0;
+  *pLic->szSig = 0;
+  return LIM_OK;
+}
+
+static int lim_lic_state(LIMLIC *pLic) {
+  return !pLic ? LIMERR_INVALID_NULL : !pLic->bLoaded ? LIMERR_LICENSE_NOT_LOADED : LIM_OK;
+}
+
+/* The key text before the signature: the fields joined by ';', and a ';'. */
+static void lim_lic_text(LIMLIC *pLic, char *szText) {
+  snprintf(szText, LIMPAR_MAX_LIC_STRING_LEN + 1, "%s;%d;%d;%d;%d;%d;%d;%d;%s;%s;%s;%s;%s;%d;", pLic->prod.szProduct,
+    pLic->prod.nPlatform, pLic->prod.nMajor, pLic->prod.nMinor, pLic->prod.nSize, pLic->prod.nType, pLic->nUsers,
+    pLic->nExpiry, pLic->szFeatures, pLic->szSerial, pLic->szUUID, pLic->szHost, pLic->szUserId, pLic->nHostMask);
+}
+
+/* The key text's SHA, of the environment's hash size, as a number. */
+static BIGNUM *lim_lic_hash(LIMLIC *pLic) {
+  unsigned char achDigest[EVP_MAX_MD_SIZE];
+  unsigned int nLen;
+  char szText[LIMPAR_MAX_LIC_STRING_LEN + 1];
+  lim_lic_text(pLic, szText);
+  EVP_Digest(szText, strlen(szText), achDigest, &nLen, lim_md(pLic->pEnv->nHashSize), NULL);
+  return BN_bin2bn(achDigest, nLen, NULL);
+}
+
+static void lim_lic_key(LIMLIC *pLic, char *szKey) {
+  lim_lic_text(pLic, szKey);
+  strcat(szKey, pLic->szSig);
+}
+
+static int lim_verify(LIMLIC *pLic) {
+  BIGNUM *pSig, *pHash, *pCheck;
+  int nErr = lim_lic_state(pLic);
+  if (nErr != LIM_OK) return nErr;
+  if (!pLic->pEnv->pN) return LIMERR_PUBKEY_NOT_LOADED;
+  if (!(pSig = lim_hex2bn(pLic->szSig))) return LIMERR_INVALID_LICENSE;
+  pHash = lim_lic_hash(pLic);
+  pCheck = lim_rsa(pLic->pEnv, pSig, 1);
+  pLic->bVerified = BN_cmp(pSig, pLic->pEnv->pN) < 0 && BN_cmp(pCheck, pHash) == 0;
+  BN_free(pSig);
+  BN_free(pHash);
+  BN_free(pCheck);
+  return pLic->bVerified ? LIM_OK : LIMERR_INVALID_LICENSE;
+}
+
+/* A whole decimal int from text. */
+static int lim_parse_int(const char *szText, int *pnValue) {
+  char *pEnd;
+  long nValue = strtol(szText, &pEnd, 10);
+  *pnValue = (int)nValue;
+  return *szText && !*pEnd && nValue >= INT_MIN && nValue <= INT_MAX;
+}
+
+/* Parses key text into a license; the flag is cleared. */
+static int lim_parse(const char *szBuffer, LIMLIC *pLic) {
+  static const int anNumeric[] = { 1, 2, 3, 4, 5, 6, 7, 13 };
+  char *szCopy = strdup(szBuffer), *szRest = szCopy, *aszField[15];
+  int anValue[15] = { 0 }, nFields = 0, i, nErr = LIMERR_INVALID_LICENSE;
+  if (!szCopy) return LIMERR_MEMORY;
+  while (nFields < 15 && szRest) aszField[nFields++] = strsep(&szRest, ";");
+  for (i = 0; i < 8 && nFields == 15 && !szRest; i++) {
+    if (!lim_parse_int(aszField[anNumeric[i]], &anValue[anNumeric[i]])) break;
+  }
+  if (i == 8 && strlen(aszField[14]) <= LIM_MAX_SIG_HEX && strspn(aszField[14], "0123456789ABCDEFabcdef") == strlen(aszField[14])) {
+    nErr = lim_load_fields(pLic, aszField[0], anValue[1], anValue[2], anValue[3], anValue[4], anValue[5], anValue[6],
+      anValue[7], aszField[8], aszField[9], aszField[10], aszField[11], aszField[12], anValue[13]);
+    if (nErr == LIM_OK) strcpy(pLic->szSig, aszField[14]);
+  }
+  free(szCopy);
+  return nErr;
+}
+
+LIMLIC *CSharp_lim_create_lic(LIMENV *pEnv, int *pnErr) {
+  LIMLIC *pLic = NULL;
+  if (!pEnv) *pnErr = LIMERR_INVALID_NULL;
+  else *pnErr = lim_status(pEnv, __func__, NULL, (pLic = calloc(1, sizeof *pLic)) ? LIM_OK : LIMERR_MEMORY);
+  if (pLic) pLic->pEnv = pEnv;
+  return pLic;
+}
+
+int CSharp_lim_delete_lic(LIMLIC *pLic) {
+  if (!pLic) return LIMERR_INVALID_NULL;
+  free(pLic);
+  return LIM_OK;
+}
+
+int CSharp_lim_free_lic(LIMLIC **ppLic) {
+  int nErr;
+  if (!ppLic) return LIMERR_INVALID_NULL;
+  nErr = CSharp_lim_delete_lic(*ppLic);
+  *ppLic = NULL;
+  return nErr;
+}
+
+int CSharp_lim_load_lic(LIMLIC *pLic, const char *szProductCode, int mPlatformId, int nMajorVersion, int nMinorVersion,
+    int mSizeId, int mTypeId, int nUsers, int nExpiration, const char *pcFeatures, const char *szSerial,
+    const char *szUUID, const char *szHost, const char *szUserId, int nHostIdMask) {
+  if (!pLic) return LIMERR_INVALID_NULL;
+  LIM_RETURN(pLic->pEnv, NULL, lim_load_fields(pLic, szProductCode, mPlatformId, nMajorVersion, nMinorVersion, mSizeId,
+    mTypeId, nUsers, nExpiration, pcFeatures, szSerial, szUUID, szHost, szUserId, nHostIdMask));
+}
+
+int CSharp_lim_set_licreq(LIMLIC *pLic, int mPlatformId, const char *szProductCode, int nMajorVersion, int nMinorVersion,
+    int mSizeId, int mTypeId) {
+  int nErr;
+  if (!pLic) return LIMERR_INVALID_NULL;
+  nErr = lim_set_prod(&pLic->req, szProductCode, mPlatformId, nMajorVersion, nMinorVersion, mSizeId, mTypeId);
+  if (nErr == LIM_OK) pLic->bRequest = 1;
+  LIM_RETURN(pLic->pEnv, NULL, nErr);
+}
+
+int CSharp_lim_sign_lic(LIMLIC *pLic) {
+  BIGNUM *pHash, *pSig;
+  char *szSig;
+  int nErr = lim_lic_state(pLic);
+  if (nErr == LIM_OK && !pLic->pEnv->pD) nErr = LIMERR_PRIVKEY_NOT_LOADED;
+  if (nErr != LIM_OK) LIM_RETURN(LIM_LIC_ENV(pLic), NULL, nErr);
+  pHash = lim_lic_hash(pLic);
+  pSig = lim_rsa(pLic->pEnv, pHash, 0);
+  szSig = lim_bn2hex(pSig);
+  strcpy(pLic->szSig, szSig);
+  pLic->bVerified = 0;
+  free(szSig);
+  BN_free(pSig);
+  BN_free(pHash);
+  LIM_RETURN(pLic->pEnv, NULL, LIM_OK);
+}
+
+int CSharp_lim_veri_lic(LIMLIC *pLic) {
+  LIM_RETURN(LIM_LIC_ENV(pLic), NULL, lim_verify(pLic));
+}
+
+int CSharp_lim_is_verified(LIMLIC *pLic) {
+  lim_status(LIM_LIC_ENV(pLic), __func__, NULL, pLic ? LIM_OK : LIMERR_INVALID_NULL);
+  return pLic && pLic->bVerified;
+}
+
+int CSharp_lim_assert_valid(LIMLIC *pLic) {
+  char szId[LIMPAR_MAX_LEN_HOSTID + 1];
+  LIMPROD *pProd, *pReq;
+  int nErr = lim_lic_state(pLic);
+  if (nErr == LIM_OK && !pLic->bVerified) nErr = lim_verify(pLic);
+  if (nErr == LIM_OK && pLic->bRequest) {
+    pProd = &pLic->prod;
+    pReq = &pLic->req;
+    nErr = strcmp(pProd->szProduct, pReq->szProduct) ? LIMERR_INVALID_PRODUCT_CODE
+      : pProd->nPlatform != pReq->nPlatform ? LIMERR_INVALID_PLATFORM
+      : pProd->nMajor != pReq->nMajor || pProd->nMinor < pReq->nMinor ? LIMERR_INVALID_PRODUCT_VERSION
+      : pProd->nSize < pReq->nSize || pProd->nType != pReq->nType ? LIMERR_INVALID_DOMAIN : LIM_OK;
+  }
+  if (nErr == LIM_OK && pLic->nExpiry && lim_days(pLic->nExpiry) < lim_today()) nErr = LIMERR_LICENSE_EXPIRED;
+  if (nErr == LIM_OK && *pLic->szUserId && (CSharp_lim_get_userid(szId) != LIM_OK || strcmp(szId, pLic->szUserId)))
+    nErr = LIMERR_INVALID_USER;
+  if (nErr == LIM_OK && *pLic->szHost && (CSharp_lim_get_hostid(szId, pLic->nHostMask) != LIM_OK || strcmp(szId, pLic->szHost)))
+    nErr = LIMERR_INVALID_HOST;
+  LIM_RETURN(LIM_LIC_ENV(pLic), NULL, nErr);
+}
+
+int CSharp_lim_days_to_expiry(LIMLIC *pLic) {
+  int nErr = lim_lic_state(pLic);
+  lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr);
+  return nErr != LIM_OK ? nErr : pLic->nExpiry ? (int)(lim_days(pLic->nExpiry) - lim_today()) : INT_MAX;
+}
+
+/* A field getter: the field, or the code of a NULL or empty license. */
+#define LIM_LIC_GETTER(name, field) \
+  int CSharp_##name(LIMLIC *pLic) { \
+    int nErr = lim_lic_state(pLic); \
+    lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr); \
+    return nErr != LIM_OK ? nErr : pLic->field; \
+  }
+LIM_LIC_GETTER(lim_platform_id, prod.nPlatform)
+LIM_LIC_GETTER(lim_major_version, prod.nMajor)
+LIM_LIC_GETTER(lim_minor_version, prod.nMinor)
+LIM_LIC_GETTER(lim_type_id, prod.nType)
+LIM_LIC_GETTER(lim_size_id, prod.nSize)
+
+char *CSharp_lim_product_id(LIMLIC *pLic) {
+  int nErr = lim_lic_state(pLic);
+  lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr);
+  return nErr != LIM_OK ? NULL : strdup(pLic->prod.szProduct);
+}
+
+char *CSharp_lim_lic_id(LIMLIC *pLic) {
+  int nErr = lim_lic_state(pLic);
+  lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr);
+  return nErr != LIM_OK ? NULL : strdup(pLic->szUUID);
+}
+
+int CSharp_lim_has_feature(LIMLIC *pLic, int idSlot, int nMask) {
+  char szSlot[3] = "";
+  int nErr = lim_lic_state(pLic);
+  if (nErr == LIM_OK && (idSlot < 0 || idSlot >= LIMPAR_NUM_FEATURE_SLOTS)) nErr = LIMERR_INVALID_INPUT;
+  lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr);
+  if (nErr != LIM_OK) return nErr;
+  if (strlen(pLic->szFeatures) > (size_t)(2 * idSlot)) strncpy(szSlot, pLic->szFeatures + 2 * idSlot, 2);
+  return ((int)strtol(szSlot, NULL, 16) & nMask) == nMask;
+}
+
+int CSharp_lim_get_licsha(LIMLIC *pLic, char *pachHash) {
+  char szText[LIMPAR_MAX_LIC_STRING_LEN + 1];
+  int nErr = pachHash ? lim_lic_state(pLic) : LIMERR_INVALID_NULL;
+  if (nErr == LIM_OK) {
+    lim_lic_text(pLic, szText);
+    lim_sha_hex(szText, strlen(szText), pLic->pEnv->nHashSize, pachHash, 0);
+  }
+  LIM_RETURN(LIM_LIC_ENV(pLic), NULL, nErr);
+}
+
+char *CSharp_lim_get_lickey(LIMLIC *pLic) {
+  char szKey[LIMPAR_MAX_LIC_STRING_LEN + 1];
+  int nErr = lim_lic_state(pLic);
+  lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr);
+  if (nErr != LIM_OK) return NULL;
+  lim_lic_key(pLic, szKey);
+  return strdup(szKey);
+}
+
+int CSharp_lim_copy_lic2str(LIMLIC *pLic, char *szKey) {
+  int nErr = szKey ? lim_lic_state(pLic) : LIMERR_INVALID_NULL;
+  if (nErr == LIM_OK) lim_lic_key(pLic, szKey);
+  LIM_RETURN(LIM_LIC_ENV(pLic), NULL, nErr);
+}
+
+int CSharp_lim_copy_str2lic(const char *szBuffer, LIMLIC *pLic) {
+  if (!szBuffer || !pLic) LIM_RETURN(LIM_LIC_ENV(pLic), NULL, LIMERR_INVALID_NULL);
+  LIM_RETURN(pLic->pEnv, NULL, lim_parse(szBuffer, pLic));
+}
+
+static int lim_write_key(LIMLIC *pLic, const char *szKeyFile, const char *szArray) {
+  char szKey[LIMPAR_MAX_LIC_STRING_LEN + 2];
+  int nErr = lim_lic_state(pLic);
+  if (nErr != LIM_OK) return nErr;
+  if (!*LIM_STR(szKeyFile)) return LIMERR_INVALID_LICENSE_FILE_NAME;
+  lim_lic_key(pLic, szKey);
+  if (!szArray) strcat(szKey, "\n");
+  return lim_write_text(szKeyFile, szArray, szKey);
+}
+
+int CSharp_lim_write_lickey(LIMLIC *pLic, const char *szKeyFile) {
+  LIM_RETURN(LIM_LIC_ENV(pLic), szKeyFile, lim_write_key(pLic, szKeyFile, NULL));
+}
+
+int CSharp_lim_write_lickey_carr(LIMLIC *pLic, const char *szKeyFile) {
+  LIM_RETURN(LIM_LIC_ENV(pLic), szKeyFile, lim_write_key(pLic, szKeyFile, "lim_license_key"));
+}
+
+int CSharp_lim_fget_lickey(const char *szKeyFile, char *szKey) {
+  char *szText;
+  size_t nLen;
+  if (!szKeyFile || !szKey) return LIMERR_INVALID_NULL;
+  if (!(szText = lim_read_file(szKeyFile, NULL))) return LIMERR_FILE_NOT_FOUND;
+  nLen = strcspn(szText, "\r\n");
+  if (nLen > 0 && nLen <= LIMPAR_MAX_LIC_STRING_LEN) {
+    memcpy(szKey, szText, nLen);
+    szKey[nLen] = 0;
+  }
+  free(szText);
+  return nLen == 0 ? LIMERR_FILE_TOO_SMALL : nLen > LIMPAR_MAX_LIC_STRING_LEN ? LIMERR_INPUT_TOO_BIG : LIM_OK;
+}
+
+/* Creates a license from key text and verifies it; NULL with the code on any failure. */
+static LIMLIC *lim_lic_from_key(LIMENV *pEnv, const char *szKey, int *pnErr) {
+  LIMLIC *pLic = CSharp_lim_create_lic(pEnv, pnErr);
+  if (pLic && (*pnErr = lim_parse(szKey, pLic)) == LIM_OK) *pnErr = lim_verify(pLic);
+  if (pLic && *pnErr != LIM_OK) CSharp_lim_free_lic(&pLic);
+  return pLic;
+}
+
+LIMLIC *CSharp_lim_create_lic_fromkey(LIMENV *pEnv, const char *szKey, int *pnErr) {
+  LIMLIC *pLic = NULL;
+  *pnErr = LIMERR_INVALID_NULL;
+  if (szKey) pLic = lim_lic_from_key(pEnv, szKey, pnErr);
+  lim_status(pEnv, __func__, NULL, *pnErr);
+  return pLic;
+}
+
+LIMLIC *CSharp_lim_create_lic_fromfile(LIMENV *pEnv, const char *szKeyFile, int *pnErr) {
+  char szKey[LIMPAR_MAX_LIC_STRING_LEN + 1];
+  LIMLIC *pLic = NULL;
+  if ((*pnErr = pEnv ? CSharp_lim_fget_lickey(szKeyFile, szKey) : LIMERR_INVALID_NULL) == LIM_OK)
+    pLic = lim_lic_from_key(pEnv, szKey, pnErr);
+  lim_status(pEnv, __func__, szKeyFile, *pnErr);
+  return pLic;
+}
+
+int CSharp_lim_print_lic(LIMLIC *pLic, char *szBuf) {
+  int nErr = szBuf ? lim_lic_state(pLic) : LIMERR_INVALID_NULL;
+  if (nErr == LIM_OK) {
+    snprintf(szBuf, LIMPAR_MAX_LIC_STRING_LEN + 1, "Product: %s\nPlatform: %d\nMajor version: %d\nMinor version: %d\n"
+      "Size: %d\nType: %d\nUsers: %d\nExpiry: %d\nFeatures: %s\nSerial: %s\nUUID: %s\nHost: %s\nUser: %s\n"
+      "Host mask: %d\nVerified: %s\n", pLic->prod.szProduct, pLic->prod.nPlatform, pLic->prod.nMajor, pLic->prod.nMinor,
+      pLic->prod.nSize, pLic->prod.nType, pLic->nUsers, pLic->nExpiry, pLic->szFeatures, pLic->szSerial, pLic->szUUID,
+      pLic->szHost, pLic->szUserId, pLic->nHostMask, pLic->bVerified ? "yes" : "no");
+  }
+  LIM_RETURN(LIM_LIC_ENV(pLic), NULL, nErr);
+}

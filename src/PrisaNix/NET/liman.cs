@@ -491,7 +491,7 @@ namespace PrisaNix.NET {
     return ret;
   }
 
-  public static int lim_get_licsha(SWIGTYPE_p_LIMLIC pLic, string pachHash) {
+  public static int lim_get_licsha(SWIGTYPE_p_LIMLIC pLic, System.Text.StringBuilder pachHash) {
     int ret = limanPINVOKE.lim_get_licsha(SWIGTYPE_p_LIMLIC.getCPtr(pLic), pachHash);
     return ret;
   }
