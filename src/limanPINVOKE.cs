@@ -86,11 +86,11 @@ public class limanPINVOKE {
   public static extern int lim_fget_lickey(string jarg1, System.Text.StringBuilder jarg2);
 
   /// <summary>
-  /// Plain string parameters are copied in only; native writes to them never reach managed code.
-  /// Only the byte count comes back, through the out int.
+  /// The output buffer is a StringBuilder that the native side fills; the count of chars written
+  /// comes back through the out int.
   /// </summary>
   [DllImport("limanLib", EntryPoint="CSharp_lim_exd_bstream")]
-  public static extern int lim_exd_bstream(HandleRef jarg1, string jarg2, int jarg3, string jarg4, out int jarg5, int jarg6);
+  public static extern int lim_exd_bstream(HandleRef jarg1, string jarg2, int jarg3, System.Text.StringBuilder jarg4, out int jarg5, int jarg6);
 
   /// <summary>
   /// Three output buffers filled in one call. Each StringBuilder needs enough Capacity for its key

@@ -1237,3 +1237,136 @@ int CSharp_lim_print_lic(LIMLIC *pLic, char *szBuf) {
   }
   LIM_RETURN(LIM_LIC_ENV(pLic), NULL, nErr);
 }
+
+/* ---- Encryption and hidden messages ---- */
+
+int CSharp_lim_exd_bstream(LIMENV *pEnv, const char *pachBufferIn, int nBytesIn, char *pachBufferOut, int *pnBytesOut, int nDirection) {
+  unsigned char ach[LIMPAR_MAX_PATH / 8];
+  char szChunk[LIMPAR_MAX_PATH / 4 + 1];
+  int nKeyBytes, bPublic, nIn, nOut = 0, nLen, nErr = LIM_OK;
+  BIGNUM *pIn, *pOut;
+  if (!pEnv || !pachBufferIn || !pachBufferOut) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_NULL);
+  *pnBytesOut = 0;
+  if (nDirection != LIMPAR_ENCRYPT && nDirection != LIMPAR_DECRYPT) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_INPUT);
+  bPublic = (nDirection == LIMPAR_ENCRYPT) == (pEnv->nRsaDir == LIMPAR_PUBKEY);
+  if (bPublic ? !pEnv->pN : !pEnv->pD) LIM_RETURN(pEnv, NULL, bPublic ? LIMERR_PUBKEY_NOT_LOADED : LIMERR_PRIVKEY_NOT_LOADED);
+  nKeyBytes = pEnv->nKeySize / 8;
+  if (nBytesIn < 0 || (size_t)nBytesIn > strlen(pachBufferIn) || (nDirection == LIMPAR_DECRYPT && nBytesIn % (2 * nKeyBytes)))
+    LIM_RETURN(pEnv, NULL, LIMERR_INVALID_INPUT);
+  for (nIn = 0; nIn < nBytesIn && nErr == LIM_OK; ) {
+    if (nDirection == LIMPAR_ENCRYPT) {
+      nLen = nBytesIn - nIn < nKeyBytes - 2 ? nBytesIn - nIn : nKeyBytes - 2;
+      ach[0] = 0x01;
+      memcpy(ach + 1, pachBufferIn + nIn, nLen);
+      nIn += nLen;
+      pIn = BN_bin2bn(ach, nLen + 1, NULL);
+      pOut = lim_rsa(pEnv, pIn, bPublic);
+      BN_bn2binpad(pOut, ach, nKeyBytes);
+      lim_hex(ach, nKeyBytes, pachBufferOut + nOut);
+      nOut += 2 * nKeyBytes;
+    } else {
+      memcpy(szChunk, pachBufferIn + nIn, 2 * nKeyBytes);
+      szChunk[2 * nKeyBytes] = 0;
+      nIn += 2 * nKeyBytes;
+      pIn = lim_hex2bn(szChunk);
+      pOut = pIn && BN_cmp(pIn, pEnv->pN) < 0 ? lim_rsa(pEnv, pIn, bPublic) : NULL;
+      nLen = pOut ? BN_bn2bin(pOut, ach) : 0;
+      if (nLen < 1 || ach[0] != 0x01) nErr = LIMERR_INVALID_INPUT;
+      else memcpy(pachBufferOut + nOut, ach + 1, nLen - 1);
+      nOut += nLen - 1;
+    }
+    BN_free(pIn);
+    BN_clear_free(pOut);
+  }
+  if (nErr != LIM_OK) nOut = 0;
+  pachBufferOut[nOut] = 0;
+  *pnBytesOut = nOut;
+  LIM_RETURN(pEnv, NULL, nErr);
+}
+
+int CSharp_lim_write_secretmsg(LIMENV *pEnv, const char *szPlainText, const char *szSecretMsgFile) {
+  char *szHex;
+  int nLen, nErr;
+  if (!pEnv || !szPlainText || !szSecretMsgFile) LIM_RETURN(pEnv, szSecretMsgFile, LIMERR_INVALID_NULL);
+  nLen = strlen(szPlainText);
+  if (!(szHex = malloc((nLen / (pEnv->nKeySize / 8 - 2) + 1) * (pEnv->nKeySize / 4) + 1))) LIM_RETURN(pEnv, szSecretMsgFile, LIMERR_MEMORY);
+  nErr = CSharp_lim_exd_bstream(pEnv, szPlainText, nLen, szHex, &nLen, LIMPAR_ENCRYPT);
+  if (nErr == LIM_OK) nErr = lim_write_text(szSecretMsgFile, NULL, szHex);
+  free(szHex);
+  LIM_RETURN(pEnv, szSecretMsgFile, nErr);
+}
+
+/* Where the bits go in an uncompressed 24-bit BMP: the pixel bytes, row by row, padding left out. */
+typedef struct LIMBMP {
+  long nOffset, nRow, nStride, nBits;
+} LIMBMP;
+
+static int lim_bmp(const unsigned char *pach, long nLen, LIMBMP *pBmp) {
+  long nWidth, nHeight;
+  if (nLen < 54 || pach[0] != 'B' || pach[1] != 'M') return LIMERR_NOT_SUPPORTED;
+  pBmp->nOffset = pach[10] | pach[11] << 8 | pach[12] << 16 | (long)pach[13] << 24;
+  nWidth = (int32_t)(pach[18] | pach[19] << 8 | pach[20] << 16 | (uint32_t)pach[21] << 24);
+  nHeight = (int32_t)(pach[22] | pach[23] << 8 | pach[24] << 16 | (uint32_t)pach[25] << 24);
+  if (nHeight < 0) nHeight = -nHeight;
+  pBmp->nRow = 3 * nWidth;
+  pBmp->nStride = (pBmp->nRow + 3) & ~3L;
+  pBmp->nBits = pBmp->nRow * nHeight;
+  if ((pach[28] | pach[29] << 8) != 24 || (pach[30] | pach[31] | pach[32] | pach[33]) != 0 || nWidth <= 0
+      || pBmp->nOffset + pBmp->nStride * nHeight > nLen) return LIMERR_NOT_SUPPORTED;
+  return LIM_OK;
+}
+
+static unsigned char *lim_bmp_byte(unsigned char *pach, const LIMBMP *pBmp, long nBit) {
+  return pach + pBmp->nOffset + nBit / pBmp->nRow * pBmp->nStride + nBit % pBmp->nRow;
+}
+
+int CSharp_lim_st_encode(const char *szBMPFile, const char *szSecretText, const char *szBMPFileOut) {
+  unsigned char *pach;
+  long nLen, nText, nBit;
+  LIMBMP bmp;
+  int nErr;
+  FILE *pFile;
+  if (!szBMPFile || !szSecretText || !szBMPFileOut) return LIMERR_INVALID_NULL;
+  if (!(pach = (unsigned char *)lim_read_file(szBMPFile, &nLen))) return LIMERR_FILE_NOT_FOUND;
+  nText = strlen(szSecretText);
+  if ((nErr = lim_bmp(pach, nLen, &bmp)) == LIM_OK && 32 + 8 * nText > bmp.nBits) nErr = LIMERR_FILE_TOO_SMALL;
+  for (nBit = 0; nErr == LIM_OK && nBit < 32 + 8 * nText; nBit++) {
+    int nValue = nBit < 32 ? nText >> (31 - nBit) : (unsigned char)szSecretText[(nBit - 32) / 8] >> (7 - (nBit - 32) % 8);
+    unsigned char *pByte = lim_bmp_byte(pach, &bmp, nBit);
+    *pByte = (*pByte & ~1) | (nValue & 1);
+  }
+  if (nErr == LIM_OK) {
+    if (!(pFile = fopen(szBMPFileOut, "wb"))) nErr = LIMERR_UNABLE_TO_OPEN_FILE;
+    else if ((fwrite(pach, 1, nLen, pFile) != (size_t)nLen) | (fclose(pFile) != 0)) nErr = LIMERR_FILE_IO;
+  }
+  free(pach);
+  return nErr;
+}
+
+char *CSharp_lim_st_decode(const char *szBMPFileOut, const char *szOutputFile, int *pnErr) {
+  unsigned char *pach;
+  char *szText = NULL;
+  long nLen, nText = 0, nBit;
+  LIMBMP bmp;
+  if (!szBMPFileOut) {
+    *pnErr = LIMERR_INVALID_NULL;
+    return NULL;
+  }
+  if (!(pach = (unsigned char *)lim_read_file(szBMPFileOut, &nLen))) {
+    *pnErr = LIMERR_FILE_NOT_FOUND;
+    return NULL;
+  }
+  if ((*pnErr = lim_bmp(pach, nLen, &bmp)) == LIM_OK && bmp.nBits < 32) *pnErr = LIMERR_FILE_TOO_SMALL;
+  for (nBit = 0; *pnErr == LIM_OK && nBit < 32; nBit++) nText = nText << 1 | (*lim_bmp_byte(pach, &bmp, nBit) & 1);
+  if (*pnErr == LIM_OK && 32 + 8 * nText > bmp.nBits) *pnErr = LIMERR_INVALID_INPUT;
+  if (*pnErr == LIM_OK && !(szText = calloc(nText + 1, 1))) *pnErr = LIMERR_MEMORY;
+  for (nBit = 0; *pnErr == LIM_OK && nBit < 8 * nText; nBit++)
+    szText[nBit / 8] = szText[nBit / 8] << 1 | (*lim_bmp_byte(pach, &bmp, 32 + nBit) & 1);
+  free(pach);
+  if (*pnErr == LIM_OK && *LIM_STR(szOutputFile)) *pnErr = lim_write_text(szOutputFile, NULL, szText);
+  if (*pnErr != LIM_OK) {
+    free(szText);
+    szText = NULL;
+  }
+  return szText;
+}

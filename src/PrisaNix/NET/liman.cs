@@ -275,10 +275,10 @@ namespace PrisaNix.NET {
   }
 
   /// <summary>
-  /// pachBufferOut is a string and is marshaled in only, so output bytes are not visible through
-  /// it. Only pnBytesOut comes back. nDirection takes the LIMPAR_ENCRYPT or LIMPAR_DECRYPT values.
+  /// pachBufferOut receives the output, and pnBytesOut the count of chars written. nDirection
+  /// takes the LIMPAR_ENCRYPT or LIMPAR_DECRYPT values.
   /// </summary>
-  public static int lim_exd_bstream(SWIGTYPE_p_LIMENV pEnv, string pachBufferIn, int nBytesIn, string pachBufferOut, out int pnBytesOut, int nDirection) {
+  public static int lim_exd_bstream(SWIGTYPE_p_LIMENV pEnv, string pachBufferIn, int nBytesIn, System.Text.StringBuilder pachBufferOut, out int pnBytesOut, int nDirection) {
     int ret = limanPINVOKE.lim_exd_bstream(SWIGTYPE_p_LIMENV.getCPtr(pEnv), pachBufferIn, nBytesIn, pachBufferOut, out pnBytesOut, nDirection);
     return ret;
   }
