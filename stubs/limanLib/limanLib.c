@@ -1022,6 +1022,7 @@ LIMLIC *CSharp_lim_create_lic(LIMENV *pEnv, int *pnErr) {
 
 int CSharp_lim_delete_lic(LIMLIC *pLic) {
   if (!pLic) return LIMERR_INVALID_NULL;
+  lim_status(pLic->pEnv, __func__, NULL, LIM_OK);
   free(pLic);
   return LIM_OK;
 }
