@@ -692,8 +692,10 @@ int CSharp_lim_get_macid(char *szMacId, int nId) {
 }
 
 int CSharp_lim_get_userid(char *szUserId) {
-  struct passwd *pPasswd = getpwuid(geteuid());
+  struct passwd passwd, *pPasswd = NULL;
+  char achBuf[4096];
   if (!szUserId) return LIMERR_INVALID_NULL;
+  getpwuid_r(geteuid(), &passwd, achBuf, sizeof achBuf, &pPasswd);
   if (!pPasswd || strlen(pPasswd->pw_name) > LIMPAR_MAX_LEN_USERID) return LIMERR_NOT_AVAILABLE;
   strcpy(szUserId, pPasswd->pw_name);
   return LIM_OK;
