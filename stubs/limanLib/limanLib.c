@@ -340,11 +340,15 @@ int CSharp_lim_get_errmsg(LIMENV *pEnv, int nErr, char *szBuf) {
 
 /* ---- Key pairs ---- */
 
+/* Whether every char of the text is a hex digit. */
+static int lim_all_hex(const char *szText) {
+  return strspn(szText, "0123456789ABCDEFabcdef") == strlen(szText);
+}
+
 /* A number from text that is all hex and not zero, else NULL. */
 static BIGNUM *lim_hex2bn(const char *szHex) {
   BIGNUM *pBn = NULL;
-  size_t nLen = strlen(LIM_STR(szHex));
-  if (nLen == 0 || strspn(szHex, "0123456789ABCDEFabcdef") != nLen || !BN_hex2bn(&pBn, szHex)) return NULL;
+  if (!*LIM_STR(szHex) || !lim_all_hex(szHex) || !BN_hex2bn(&pBn, szHex)) return NULL;
   if (BN_is_zero(pBn)) {
     BN_free(pBn);
     return NULL;
@@ -588,8 +592,6 @@ int CSharp_lim_gen_keypair(int nKeySize, int nSeed, const char *szProductCode) {
   if (mkdir(szProductCode, 0755) != 0 && errno != EEXIST) return LIMERR_MKDIR_FAILED;
   snprintf(szPrivateKeyFile, sizeof szPrivateKeyFile, "%s/private.key", szProductCode);
   snprintf(szPublicKeyFile, sizeof szPublicKeyFile, "%s/public.key", szProductCode);
-  if (access(szPrivateKeyFile, F_OK) == 0) return LIMERR_PRIVKEY_FILE_EXISTS;
-  if (access(szPublicKeyFile, F_OK) == 0) return LIMERR_PUBKEY_FILE_EXISTS;
   if (!(pEnv = CSharp_lim_create_env(nKeySize, 160, &nErr))) return nErr;
   nErr = lim_make_pair(pEnv, szProductCode, nSeed);
   if (nErr == LIM_OK) nErr = lim_write_keys(pEnv, szPrivateKeyFile, szPublicKeyFile, 0);
@@ -916,7 +918,6 @@ static int lim_load_fields(LIMLIC *pLic, const char *szProductCode, int nPlatfor
     const char *szHost, const char *szUserId, int nHostIdMask) {
   LIMPROD prod;
   char szCanonical[LIMPAR_MAX_LEN_UUID + 1];
-  size_t nFeatures = strlen(LIM_STR(pcFeatures));
   int nErr = lim_set_prod(&prod, szProductCode, nPlatformId, nMajorVersion, nMinorVersion, nSizeId, nTypeId);
   if (nErr != LIM_OK) return nErr;
   szSerial = LIM_STR(szSerial);
@@ -924,8 +925,8 @@ static int lim_load_fields(LIMLIC *pLic, const char *szProductCode, int nPlatfor
   szHost = LIM_STR(szHost);
   szUserId = LIM_STR(szUserId);
   lim_canonical(szUUID, szCanonical);
-  if (nUsers < 0 || (nExpiration != 0 && lim_days(nExpiration) == LONG_MIN) || nFeatures > 8
-      || strspn(LIM_STR(pcFeatures), "0123456789ABCDEFabcdef") != nFeatures) return LIMERR_INVALID_INPUT;
+  if (nUsers < 0 || (nExpiration != 0 && lim_days(nExpiration) == LONG_MIN) || strlen(LIM_STR(pcFeatures)) > 8
+      || !lim_all_hex(LIM_STR(pcFeatures))) return LIMERR_INVALID_INPUT;
   if ((nErr = lim_check_text(szSerial, LIMPAR_MAX_LEN_SERIAL)) != LIM_OK) return nErr;
   if (*szUUID && !*szCanonical) return LIMERR_INVALID_INPUT;
   if ((nErr = lim_check_text(szHost, LIMPAR_MAX_LEN_HOSTID)) != LIM_OK) return nErr;
@@ -949,6 +950,9 @@ static int lim_load_fields(LIMLIC *pLic, const char *szProductCode, int nPlatfor
 static int lim_lic_state(LIMLIC *pLic) {
   return !pLic ? LIMERR_INVALID_NULL : !pLic->bLoaded ? LIMERR_LICENSE_NOT_LOADED : LIM_OK;
 }
+
+/* The license's state, recorded as the calling export's status. */
+#define LIM_LIC_STATUS(pLic) lim_status(LIM_LIC_ENV(pLic), __func__, NULL, lim_lic_state(pLic))
 
 /* The key text before the signature: the fields joined by ';', and a ';'. */
 static void lim_lic_text(LIMLIC *pLic, char *szText) {
@@ -1005,7 +1009,7 @@ static int lim_parse(const char *szBuffer, LIMLIC *pLic) {
   for (i = 0; i < 8 && nFields == 15 && !szRest; i++) {
     if (!lim_parse_int(aszField[anNumeric[i]], &anValue[anNumeric[i]])) break;
   }
-  if (i == 8 && strlen(aszField[14]) <= LIM_MAX_SIG_HEX && strspn(aszField[14], "0123456789ABCDEFabcdef") == strlen(aszField[14])) {
+  if (i == 8 && strlen(aszField[14]) <= LIM_MAX_SIG_HEX && lim_all_hex(aszField[14])) {
     nErr = lim_load_fields(pLic, aszField[0], anValue[1], anValue[2], anValue[3], anValue[4], anValue[5], anValue[6],
       anValue[7], aszField[8], aszField[9], aszField[10], aszField[11], aszField[12], anValue[13]);
     if (nErr == LIM_OK) strcpy(pLic->szSig, aszField[14]);
@@ -1102,16 +1106,14 @@ int CSharp_lim_assert_valid(LIMLIC *pLic) {
 }
 
 int CSharp_lim_days_to_expiry(LIMLIC *pLic) {
-  int nErr = lim_lic_state(pLic);
-  lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr);
+  int nErr = LIM_LIC_STATUS(pLic);
   return nErr != LIM_OK ? nErr : pLic->nExpiry ? (int)(lim_days(pLic->nExpiry) - lim_today()) : INT_MAX;
 }
 
 /* A field getter: the field, or the code of a NULL or empty license. */
 #define LIM_LIC_GETTER(name, field) \
   int CSharp_##name(LIMLIC *pLic) { \
-    int nErr = lim_lic_state(pLic); \
-    lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr); \
+    int nErr = LIM_LIC_STATUS(pLic); \
     return nErr != LIM_OK ? nErr : pLic->field; \
   }
 LIM_LIC_GETTER(lim_platform_id, prod.nPlatform)
@@ -1121,14 +1123,12 @@ LIM_LIC_GETTER(lim_type_id, prod.nType)
 LIM_LIC_GETTER(lim_size_id, prod.nSize)
 
 char *CSharp_lim_product_id(LIMLIC *pLic) {
-  int nErr = lim_lic_state(pLic);
-  lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr);
+  int nErr = LIM_LIC_STATUS(pLic);
   return nErr != LIM_OK ? NULL : strdup(pLic->prod.szProduct);
 }
 
 char *CSharp_lim_lic_id(LIMLIC *pLic) {
-  int nErr = lim_lic_state(pLic);
-  lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr);
+  int nErr = LIM_LIC_STATUS(pLic);
   return nErr != LIM_OK ? NULL : strdup(pLic->szUUID);
 }
 
@@ -1154,8 +1154,7 @@ int CSharp_lim_get_licsha(LIMLIC *pLic, char *pachHash) {
 
 char *CSharp_lim_get_lickey(LIMLIC *pLic) {
   char szKey[LIMPAR_MAX_LIC_STRING_LEN + 1];
-  int nErr = lim_lic_state(pLic);
-  lim_status(LIM_LIC_ENV(pLic), __func__, NULL, nErr);
+  int nErr = LIM_LIC_STATUS(pLic);
   if (nErr != LIM_OK) return NULL;
   lim_lic_key(pLic, szKey);
   return strdup(szKey);
