@@ -184,8 +184,7 @@ static void lim_sha_hex(const void *p, size_t nBytes, int nBits, char *szHex, in
   unsigned char achDigest[EVP_MAX_MD_SIZE];
   unsigned int nLen;
   EVP_Digest(p, nBytes, achDigest, &nLen, lim_md(nBits), NULL);
-  lim_hex(achDigest, nLen, szHex);
-  if (nChars) szHex[nChars] = 0;
+  lim_hex(achDigest, nChars ? nChars / 2 : (int)nLen, szHex);
 }
 
 /* Fills pach with nBytes drawn from the tag and seed alone: SHA-256 of both and a counter. */
