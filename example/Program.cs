@@ -1,6 +1,7 @@
 // Issues a licence for the product named as the argument, reads it back where only the public key
 // is known, and checks it against a request for that product.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using PrisaNix.NET;
@@ -20,7 +21,7 @@ class Program {
       return 2;
     }
     string product = args[0], keyFile = Path.Combine(Path.GetTempPath(), $"liman-example-{Environment.ProcessId}.lic");
-    int expiry = int.Parse(DateTime.Today.AddYears(1).ToString("yyyyMMdd")), err;
+    int expiry = int.Parse(DateTime.Today.AddYears(1).ToString("yyyyMMdd", CultureInfo.InvariantCulture)), err;
 
     issuer = liman.lim_create_env(liman.LIMPAR_DEFAULT, liman.LIMPAR_DEFAULT, out err);
     Check("lim_create_env", err);
