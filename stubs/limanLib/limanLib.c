@@ -120,7 +120,8 @@ static const char *aszErrName[] = { LIM_ERRORS(LIM_ERR_NAME) };
 static const char *aszErrText[] = { LIM_ERRORS(LIM_ERR_TEXT) };
 
 #define LIM_RSA_E 65537
-#define LIM_MAX_SIG_HEX 1024
+#define LIM_MAX_KEYSIZE 4096
+#define LIM_MAX_SIG_HEX (LIM_MAX_KEYSIZE / 4)
 #define LIM_STR(sz) ((sz) ? (sz) : "")
 
 /* ---- Environments and licenses ---- */
@@ -237,7 +238,7 @@ static int lim_write_text(const char *szFile, const char *szArray, const char *s
 }
 
 static int lim_valid_keysize(int nKeySize) {
-  return nKeySize >= 512 && nKeySize <= 4096 && nKeySize % 256 == 0;
+  return nKeySize >= 512 && nKeySize <= LIM_MAX_KEYSIZE && nKeySize % 256 == 0;
 }
 
 LIMENV *CSharp_lim_create_env(int nKeySize, int nHashSize, int *pnErr) {
@@ -248,7 +249,7 @@ LIMENV *CSharp_lim_create_env(int nKeySize, int nHashSize, int *pnErr) {
     : nHashSize + 16 > nKeySize ? LIMERR_SHORT_KEY : LIM_OK;
   if (*pnErr != LIM_OK) return NULL;
   if (!(pEnv = calloc(1, sizeof *pEnv)) || !(pEnv->pE = BN_new()) || !BN_set_word(pEnv->pE, LIM_RSA_E)) {
-    if (pEnv) free(pEnv);
+    free(pEnv);
     *pnErr = LIMERR_MEMORY;
     return NULL;
   }
@@ -374,7 +375,7 @@ static BIGNUM *lim_rsa(LIMENV *pEnv, const BIGNUM *pBn, int bPublic) {
 /* A prime of nBits, top two bits set, that e = 65537 suits: the next one up from random bits, or
  * from bits drawn from the tag and seed when a tag is given. */
 static BIGNUM *lim_prime(int nBits, const char *szTag, int nSeed) {
-  unsigned char ach[LIMPAR_MAX_PATH / 8];
+  unsigned char ach[LIM_MAX_KEYSIZE / 8];
   BIGNUM *pBn;
   if (szTag) lim_seed_bytes(szTag, nSeed, ach, nBits / 8);
   else RAND_bytes(ach, nBits / 8);
@@ -1242,8 +1243,8 @@ int CSharp_lim_print_lic(LIMLIC *pLic, char *szBuf) {
 /* ---- Encryption and hidden messages ---- */
 
 int CSharp_lim_exd_bstream(LIMENV *pEnv, const char *pachBufferIn, int nBytesIn, char *pachBufferOut, int *pnBytesOut, int nDirection) {
-  unsigned char ach[LIMPAR_MAX_PATH / 8];
-  char szChunk[LIMPAR_MAX_PATH / 4 + 1];
+  unsigned char ach[LIM_MAX_KEYSIZE / 8];
+  char szChunk[LIM_MAX_SIG_HEX + 1];
   int nKeyBytes, bPublic, nIn, nOut = 0, nLen, nErr = LIM_OK;
   BIGNUM *pIn, *pOut;
   if (!pEnv || !pachBufferIn || !pachBufferOut) LIM_RETURN(pEnv, NULL, LIMERR_INVALID_NULL);
