@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using System.Text.RegularExpressions;
 using PrisaNix.NET;
 using Xunit;
 
