@@ -1123,13 +1123,11 @@ LIM_LIC_GETTER(lim_type_id, prod.nType)
 LIM_LIC_GETTER(lim_size_id, prod.nSize)
 
 char *CSharp_lim_product_id(LIMLIC *pLic) {
-  int nErr = LIM_LIC_STATUS(pLic);
-  return nErr != LIM_OK ? NULL : strdup(pLic->prod.szProduct);
+  return LIM_LIC_STATUS(pLic) != LIM_OK ? NULL : strdup(pLic->prod.szProduct);
 }
 
 char *CSharp_lim_lic_id(LIMLIC *pLic) {
-  int nErr = LIM_LIC_STATUS(pLic);
-  return nErr != LIM_OK ? NULL : strdup(pLic->szUUID);
+  return LIM_LIC_STATUS(pLic) != LIM_OK ? NULL : strdup(pLic->szUUID);
 }
 
 int CSharp_lim_has_feature(LIMLIC *pLic, int idSlot, int nMask) {
@@ -1154,8 +1152,7 @@ int CSharp_lim_get_licsha(LIMLIC *pLic, char *pachHash) {
 
 char *CSharp_lim_get_lickey(LIMLIC *pLic) {
   char szKey[LIMPAR_MAX_LIC_STRING_LEN + 1];
-  int nErr = LIM_LIC_STATUS(pLic);
-  if (nErr != LIM_OK) return NULL;
+  if (LIM_LIC_STATUS(pLic) != LIM_OK) return NULL;
   lim_lic_key(pLic, szKey);
   return strdup(szKey);
 }
