@@ -11,7 +11,7 @@ static class Util {
   }
 
   public static SWIGTYPE_p_LIMENV EnvWithPair() {
-    var env = liman.lim_create_env(liman.LIMPAR_DEFAULT, liman.LIMPAR_DEFAULT, out int err);
+    var env = liman.lim_create_env(liman.LIMPAR_DEFAULT, liman.LIMPAR_DEFAULT, out _);
     Assert.Equal(liman.LIM_OK, liman.lim_new_keypair(env, liman.LIMPAR_DEFAULT));
     return env;
   }
