@@ -121,6 +121,8 @@ static const char *aszErrText[] = { LIM_ERRORS(LIM_ERR_TEXT) };
 
 #define LIM_RSA_E 65537
 #define LIM_MAX_KEYSIZE 4096
+#define LIM_DEFAULT_KEYSIZE 1024
+#define LIM_DEFAULT_HASHSIZE 256
 #define LIM_MAX_SIG_HEX (LIM_MAX_KEYSIZE / 4)
 #define LIM_STR(sz) ((sz) ? (sz) : "")
 
@@ -243,8 +245,8 @@ static int lim_valid_keysize(int nKeySize) {
 
 LIMENV *CSharp_lim_create_env(int nKeySize, int nHashSize, int *pnErr) {
   LIMENV *pEnv;
-  if (nKeySize == LIMPAR_DEFAULT) nKeySize = 1024;
-  if (nHashSize == LIMPAR_DEFAULT) nHashSize = 256;
+  if (nKeySize == LIMPAR_DEFAULT) nKeySize = LIM_DEFAULT_KEYSIZE;
+  if (nHashSize == LIMPAR_DEFAULT) nHashSize = LIM_DEFAULT_HASHSIZE;
   *pnErr = !lim_valid_keysize(nKeySize) ? LIMERR_INVALID_KEYLEN : !lim_md(nHashSize) ? LIMERR_INVALID_INPUT
     : nHashSize + 16 > nKeySize ? LIMERR_SHORT_KEY : LIM_OK;
   if (*pnErr != LIM_OK) return NULL;
@@ -586,7 +588,7 @@ int CSharp_lim_gen_keypair(int nKeySize, int nSeed, const char *szProductCode) {
   LIMENV *pEnv;
   int nErr;
   if (!szProductCode) return LIMERR_INVALID_NULL;
-  if (nKeySize == LIMPAR_DEFAULT) nKeySize = 1024;
+  if (nKeySize == LIMPAR_DEFAULT) nKeySize = LIM_DEFAULT_KEYSIZE;
   if (!lim_valid_keysize(nKeySize)) return LIMERR_INVALID_KEYLEN;
   if (!lim_valid_product(szProductCode)) return LIMERR_RANGE_PRODUCT_CODE;
   if (mkdir(szProductCode, 0755) != 0 && errno != EEXIST) return LIMERR_MKDIR_FAILED;
@@ -810,7 +812,7 @@ int CSharp_lim_gen_product_id(LIMENV *pEnv, int nSeed, char *szRandProductId) {
 /* The first nChars of the SHA-nBits hex of the first nBytes of text. */
 static int lim_hash_text(const char *pachBufferIn, int nBytesIn, char *szHash, int nBits, int nChars) {
   if (!pachBufferIn || !szHash) return LIMERR_INVALID_NULL;
-  if (nBits == LIMPAR_DEFAULT) nBits = 256;
+  if (nBits == LIMPAR_DEFAULT) nBits = LIM_DEFAULT_HASHSIZE;
   if (nBytesIn < 0 || (size_t)nBytesIn > strlen(pachBufferIn) || !lim_md(nBits)) return LIMERR_INVALID_INPUT;
   lim_sha_hex(pachBufferIn, nBytesIn, nBits, szHash, nChars);
   return LIM_OK;
@@ -838,7 +840,7 @@ int CSharp_lim_hash_file(const char *szKeyFile, char *szHash, int nHashSize) {
   int nErr;
   if (!szKeyFile || !szHash) return LIMERR_INVALID_NULL;
   if (!(pach = lim_read_file(szKeyFile, &nLen))) return LIMERR_FILE_NOT_FOUND;
-  if (nHashSize == LIMPAR_DEFAULT) nHashSize = 256;
+  if (nHashSize == LIMPAR_DEFAULT) nHashSize = LIM_DEFAULT_HASHSIZE;
   nErr = lim_md(nHashSize) ? LIM_OK : LIMERR_INVALID_INPUT;
   if (nErr == LIM_OK) lim_sha_hex(pach, nLen, nHashSize, szHash, 0);
   free(pach);
